@@ -179,7 +179,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
 
 					// A conventional channel still set to disabled gets the first available
 					// conventional record; it stays disabled when none exist.
-					if (channelType.Value == ZnChanCfgChannelsChannelType_A22241_Lov.ID_CNV.Key)
+					if (channelType.Value == Consts.ZnChanCfgChannelsChannelType_A22241_Lov.ID_CNV.Key)
 					{
 						IRefField Convention_Ref = channelRec.GetField("ZnChanCfgChannelsConventionalChannelReference_A20560") as IRefField;
 
@@ -190,7 +190,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
 						}
 
 					}
-					else if (channelType.Value == ZnChanCfgChannelsChannelType_A22241_Lov.ID_TRK.Key)
+					else if (channelType.Value == Consts.ZnChanCfgChannelsChannelType_A22241_Lov.ID_TRK.Key)
 					{
 						// Trunked channels are treated the same way, using the first available
 						// talkgroup.

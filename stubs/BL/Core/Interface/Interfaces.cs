@@ -171,10 +171,14 @@ namespace BL.Core.Interface
         }
     }
 
-    /// <summary>Walks a BL tree; VisitRecSetHeader is called for every set before its records.</summary>
+    /// <summary>Walks a BL tree; VisitRecSetHeader is called for every set before its records, VisitField for every field of a record before its child sets.</summary>
     public class Visitor : IDisposable
     {
         public virtual void VisitRecSetHeader(IRecSet set)
+        {
+        }
+
+        public virtual void VisitField(IField field)
         {
         }
 

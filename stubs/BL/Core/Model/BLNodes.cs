@@ -111,6 +111,10 @@ namespace BL.Core.Model
 
         public override void Accept(Visitor visitor)
         {
+            foreach (BLField field in fields.ToList())
+            {
+                visitor.VisitField(field);
+            }
             foreach (BLRecSet set in sets.ToList())
             {
                 set.Accept(visitor);
