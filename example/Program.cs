@@ -8,6 +8,7 @@ using System.Linq;
 using ASTRO.RadioFeatures.CompileLogic;
 using BL.Compile.Host;
 using BL.Compile.Interface;
+using BL.Compile.Model;
 using BL.Core.Model;
 using BL.RFHooks;
 using Pritatro.Common.Communication.Pba;
@@ -70,6 +71,13 @@ namespace Example
                             output.WriteLine("ProductIdentifier: " + entry.ProductIdentifier);
                         }
                         break;
+                    case "mvo-cp":
+                        {
+                            ASTROMVOEntry entry = (ASTROMVOEntry)manager.BuildMVOEntryFromCPDocument(CPXml.Load(Need(rest, 1)[0]), service);
+                            output.WriteLine("ModelNumber: " + entry.ModelNumber);
+                            output.WriteLine("Version: " + entry.Version);
+                        }
+                        break;
                     case "versions":
                         foreach (string version in Need(rest, 1))
                         {
@@ -89,19 +97,27 @@ namespace Example
                     case "unpack":
                         {
                             BLDocument doc = BLXml.Load(Need(rest, 1)[0]);
-                            engine.Unpack(doc, null);
+                            engine.Unpack(doc, rest.Length > 1 ? CPXml.Load(rest[1]) : null);
                             Print(doc, fixups, output);
                         }
                         break;
                     case "pack":
                         {
                             BLDocument doc = BLXml.Load(Need(rest, 1)[0]);
-                            engine.Pack(doc);
+                            CPDocument cp = (CPDocument)engine.Pack(doc);
                             Print(doc, fixups, output);
+                            if (cp != null)
+                            {
+                                output.WriteLine(CPXml.Write(cp).ToString());
+                                if (rest.Length > 1)
+                                {
+                                    CPXml.Write(cp).Save(rest[1]);
+                                }
+                            }
                         }
                         break;
                     default:
-                        throw new ArgumentException("unknown command '" + command + "'; commands: registry, partition, mvo, versions, block-types, unpack, pack");
+                        throw new ArgumentException("unknown command '" + command + "'; commands: registry, partition, mvo, mvo-cp, versions, block-types, unpack, pack");
                 }
                 return 0;
             }

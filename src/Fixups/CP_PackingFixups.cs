@@ -11,7 +11,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
     [OperationLogic]
     public class CP_PackingFixups
     {
-        [OperationLogic(OperationLogicType.CpsPackingFixups, false, CommonDBConstants.ProductFamily.Pronto, "", 0)]
+        [OperationLogic(OperationLogicType.CpsPackingFixups, false, Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.Pronto, "", 0)]
         public static void ASTRO_Packing_Fixups(ICPDocument doc, IFixupService sender)
         {
             ContactNameFixup(doc);

@@ -14,7 +14,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
     [OperationLogic]
     public class CP_UnpackingFixups
     {
-        [OperationLogic(OperationLogicType.CpsUnpackingFixups, false, CommonDBConstants.ProductFamily.Pronto, "", 0)]
+        [OperationLogic(OperationLogicType.CpsUnpackingFixups, false, Pritatro.CommonCPS.Server.CommonDBConstants.ProductFamily.Pronto, "", 0)]
         public static void ProcessUCLContact(ICPDocument doc, IFixupService sender)
         {
             // Template contacts must be removed before the chain is walked, since the walk reads

@@ -24,7 +24,10 @@ namespace BL.Compile.Interface
 
     public interface ICPBlockType : ICPElement, IEnumerable<ICPRecord>
     {
+        /// <summary>Record at a position; null when out of range.</summary>
         ICPRecord this[int index] { get; }
+        /// <summary>Record whose item id (IshItemName.Id) is id; null when none.</summary>
+        ICPRecord this[ushort id] { get; }
         object Tag { get; set; }
         void RemoveAll();
         void AppendOneRecord(ICPRecord rec);
@@ -62,19 +65,23 @@ namespace BL.Compile.Interface
     {
     }
 
-    /// <summary>CP item name: the item's type (its block) and its id within the type.</summary>
+    /// <summary>
+    /// CP item name: the item's type (its block) and its id within the type. The id has its own
+    /// type, so that a block indexed with an item's id finds the record by id, and indexed with an
+    /// int finds it by position.
+    /// </summary>
     public struct IshItemName
     {
         public IshItemName(int type, int id)
         {
             Type = type;
-            Id = id;
+            Id = (ushort)id;
         }
 
         public static readonly IshItemName Null = new IshItemName(0, 0);
 
         public int Type { get; private set; }
-        public int Id { get; private set; }
+        public ushort Id { get; private set; }
         public bool IsNull { get { return Type == 0 && Id == 0; } }
 
         public override string ToString()
