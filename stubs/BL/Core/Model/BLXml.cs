@@ -154,7 +154,9 @@ namespace BL.Core.Model
         /// <summary>
         /// A CP value typed after the field kind, or after CPType (string, int, long, byte, bool, decimal).
         /// A reference field's CP value is "#N" (record N of the set it refers to), "P#N" (prepended
-        /// choice N) or "TYPE:ID" (a CP item name).
+        /// choice N), "/PATH" (the record at that path, e.g. "/Zones[0]/Channel[2]") or "TYPE:ID" (a
+        /// CP item name), optionally followed by words: a ResolvedStatus name (else Resolved) and
+        /// "NotInCP" (the field is absent from the codeplug), e.g. "#0 Invalid".
         /// </summary>
         public static object ParseCP(BLField field, string text, string cpType, List<Action> pending)
         {
@@ -173,6 +175,13 @@ namespace BL.Core.Model
             if (field is RefField reference)
             {
                 ReferenceValue value = new ReferenceValue { ResolveStatus = ResolvedStatus.Resolved };
+                string[] words = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                text = words.Length > 0 ? words[0] : "";
+                foreach (string word in words.Skip(1))
+                {
+                    if (word == "NotInCP") value.FieldNotExistInCP = true;
+                    else value.ResolveStatus = (ResolvedStatus)Enum.Parse(typeof(ResolvedStatus), word);
+                }
                 if (text.StartsWith("P#"))
                 {
                     value.IsPrependValue = true;
@@ -182,6 +191,12 @@ namespace BL.Core.Model
                 {
                     value.ReferenceIndex = int.Parse(text.Substring(1), CultureInfo.InvariantCulture);
                     Action resolve = () => value.ReferRecord = reference.AllAvailableRecords.ElementAtOrDefault(value.ReferenceIndex);
+                    if (pending == null) resolve(); else pending.Add(resolve);
+                }
+                else if (text.StartsWith("/"))
+                {
+                    string path = text;
+                    Action resolve = () => value.ReferRecord = reference.Doc.FindNode(path) as IRecord;
                     if (pending == null) resolve(); else pending.Add(resolve);
                 }
                 else
@@ -201,9 +216,11 @@ namespace BL.Core.Model
                 case null: return null;
                 case bool b: return b ? "true" : "false";
                 case ReferenceValue r:
-                    if (r.IsPrependValue) return "P#" + r.ReferenceIndex;
-                    if (r.ReferRecord != null) return "#" + r.ReferRecord.RecNum;
-                    return r.IshItemName.IsNull ? "#" + r.ReferenceIndex : r.IshItemName.ToString();
+                    string status = (r.ResolveStatus == ResolvedStatus.Resolved || r.ResolveStatus == ResolvedStatus.Unresolved ? "" : " " + r.ResolveStatus)
+                        + (r.FieldNotExistInCP ? " NotInCP" : "");
+                    if (r.IsPrependValue) return "P#" + r.ReferenceIndex + status;
+                    if (r.ReferRecord != null) return (r.ReferRecord.RecSet == null || r.ReferRecord.RecSet.Parent == r.ReferRecord.Document.Root ? "#" + r.ReferRecord.RecNum : r.ReferRecord.FullName) + status;
+                    return (r.IshItemName.IsNull ? "#" + r.ReferenceIndex : r.IshItemName.ToString()) + status;
                 case ByteArrayValue a: return a.Data == null ? "" : Convert.ToHexString(a.Data.ToArray());
                 case IRecord rec: return rec.FullName;
                 default: return Convert.ToString(value, CultureInfo.InvariantCulture);
