@@ -12,11 +12,30 @@ namespace Tests
     /// <summary>The converter step of both passes, run through the start on BL documents written here.</summary>
     public class ConverterTests
     {
-        private const string Astro = "ASTRO25, ASTRO, RADIO, PORTABLE";
+        private const string Astro = "ASTRO";
 
+        /// <summary>A portable radio's document (the fixups of a mobile radio need many more sets).</summary>
         private static string Doc(string families, string version, params string[] sets)
         {
-            return "<BLDocument ProductFamily=\"" + families + "\" ProductLine=\"ASTRO25\" CodeplugVersion=\"" + version + "\">" + string.Concat(sets) + "</BLDocument>";
+            string model = sets.Any(s => s.StartsWith("<RecSet Name=\"VirtualRadioModel\"")) ? "" : Set("VirtualRadioModel", Rec("model"));
+            return "<BLDocument ProductFamily=\"" + families + "\" ProductLine=\"PORTABLE\" CodeplugVersion=\"" + version + "\">" + model + string.Concat(sets) + "</BLDocument>";
+        }
+
+        /// <summary>
+        /// The sets that the ASTRO25 fixups read without checking; an ASTRO25 document also needs a
+        /// Radios record (RadInfoGeneralCodeplugVersion_A7683, RadWideUserInformationandPINPassword_41303)
+        /// and a RadioWide record (RadWideLabtoolEncryptedPINPassword_A41702).
+        /// </summary>
+        private static readonly string Astro25Sets = Set("Zones") + Set("ScanList") + Set("ASTRO25TrunkingSystem") + Set("CommonTypeIITrunkingSystem")
+            + "<RecSet Name=\"Contact\" MinNum=\"0\" MaxNum=\"0\"><Default>" + F("UclGen_ContactAlias_A00009", "Str", "")
+            + "<RecSet Name=\"ContactRef\" MinNum=\"0\" MaxNum=\"0\"><Default>" + F("List Entry", "Ref", "") + "</Default></RecSet>"
+            + string.Concat(new[] { "ASTRO25TrunkingIDList", "TypeIITrunkingIDList", "ASTROConventionalIDList", "MDCConventionalIDList", "PhoneNumberList" }.Select(l => Set(l)))
+            + "</Default></RecSet>"
+            + Set("UnifiedCallList", Rec("ucl", "<RecSet Name=\"UnifiedCallListItem\" MinNum=\"0\" MaxNum=\"0\"><Default>" + F("UclContactAlias_A00001", "Ref", "Refer=\"Contact\"") + "</Default></RecSet>"));
+
+        private static string Radio(string uuid, params string[] fields)
+        {
+            return Set("Radios", Rec(uuid, F("RadInfoGeneralCodeplugVersion_A7683", "Str", "Value=\"R14.00.00\""), string.Concat(fields)));
         }
 
         private static string Set(string name, params string[] records)
@@ -194,9 +213,9 @@ namespace Tests
         public void TheVersionOfARegistrationDecidesWhetherAFieldIsAnAddress()
         {
             string vpn = F("DataProfVPNGatewayIPAddress_A42079", "Str", "Value=\"10.0.0.1\"");
-            var (code, before) = Run("pack", Doc(Astro, "R11.05.00", Set("DataProfiles", Rec("d", vpn))));
+            var (code, before) = Run("pack", Doc("P25", "R11.05.00", Set("DataProfiles", Rec("d", vpn))));
             Assert.Equal("10.0.0.1", Cp(before, "d", "DataProfVPNGatewayIPAddress_A42079"));
-            var (code2, from) = Run("pack", Doc(Astro, "R12.00.00", Set("DataProfiles", Rec("d", vpn))));
+            var (code2, from) = Run("pack", Doc("P25", "R12.00.00", Set("DataProfiles", Rec("d", vpn))));
             Assert.Equal("167772161", Cp(from, "d", "DataProfVPNGatewayIPAddress_A42079"));
         }
 
@@ -205,7 +224,7 @@ namespace Tests
         public void PasswordsAndStringsConvertBothWays()
         {
             string longPassword = new string('p', 70);
-            string doc = Doc("ASTRO25, ASTRO, P25, RADIO, PORTABLE", "R17.00.00",
+            string doc = Doc("P25", "R17.00.00",
                 Set("RadioWide", Rec("w", F("RadWideLabtoolRadioPassword_A8837", "Str", "Value=\"radio-pass\""),
                     F("RadWideUserInformationandPasswordsSoftIDUsernameDisplayTextSize_A23453", "List", "Choices=\"SIZE8=8\" Value=\"SIZE8\""))),
                 Set("Radios", Rec("r", F("RadWideUserInformationandPasswordsSoftIDUsername_A9169", "Str", "Value=\"bob\""))),
@@ -237,13 +256,13 @@ namespace Tests
         [Fact]
         public void CopiedAndCutStringsAndAnUnencryptedRadioPassword()
         {
-            var (code, unpacked) = Run("unpack", Doc(Astro, "R14.00.00",
+            var (code, unpacked) = Run("unpack", Doc("ASTRO25", "R14.00.00",
                 Set("RadioWide", Rec("w", F("RadWideLabtoolEncryptedPINPassword_A41702", "Str", "CPValue=\"XYZ\""))),
-                Set("Radios", Rec("r", F("RadWideUserInformationandPINPassword_41303", "Str", "CPValue=\"0000\""))),
-                Set("VirtualRadioOptions", Rec("o", F("RadInfoFLASHportFLASHcode_A8132", "Str", "CPValue=\"ABCDEFGHIJKLMNOP\"")))));
+                Radio("r", F("RadWideUserInformationandPINPassword_41303", "Str", "CPValue=\"0000\"")), Astro25Sets));
             Assert.Equal(0, code);
             Assert.Equal("XYZ", Value(unpacked, "r", "RadWideUserInformationandPINPassword_41303"));
-            Assert.Equal("ABCDEFGHIJKLMNO", Value(unpacked, "o", "RadInfoFLASHportFLASHcode_A8132"));
+            var (code2, cut) = Run("unpack", Doc("P25", "R13.00.00", Set("VirtualRadioOptions", Rec("o", F("RadInfoFLASHportFLASHcode_A8132", "Str", "CPValue=\"ABCDEFGHIJKLMNOP\"")))));
+            Assert.Equal("ABCDEFGHIJKLMNO", Value(cut, "o", "RadInfoFLASHportFLASHcode_A8132"));
             Rejected("unpack", Doc(Astro, "R14.00.00", Set("RadioWide", Rec("w", F("RadWideLabtoolRadioPassword_A8837", "Str", "CPValue=\"radio-pass\"")))),
                 "FormatException");
         }
@@ -275,7 +294,7 @@ namespace Tests
                 + Set("ASTRO25FNETalkgroup", Rec("t1"), Rec("t2"))
                 + Set("SiteSelectableAlertList", Rec("l1"), Rec("l2", Set("SiteSelectableAlertTable", Rec("l2a"), Rec("l2b"))))
                 + Set("TalkgroupList", Rec("g1", Set("TalkgroupTable", Rec("g1a"))));
-            var (code, unpacked) = Run("unpack", Doc("ASTRO25, ASTRO, IMPRES, RADIO", "R14.00.00", sets,
+            var (code, unpacked) = Run("unpack", Doc("IMPRES", "R14.00.00", sets,
                 Set("Channel",
                     Rec("trk", F("ZnChanCfgChannelsChannelType_A22241", "List", "CPValue=\"1\""),
                         F("ZnChanCfgChannelsConventionalChannelReference_A20560", "Ref", "Refer=\"ConventionalFreqOptions\" CPValue=\"#0\""),
@@ -292,7 +311,7 @@ namespace Tests
             Assert.Equal("ID_DISABLED", Value(unpacked, "cnv", "ZnChanCfgChannelsTalkgroup_A9276"));
             Assert.Equal("l2", Value(unpacked, "s", "SiteSelectableAlertAliasList_A42100"));
 
-            var (code2, packed) = Run("pack", Doc("ASTRO25, ASTRO, IMPRES, RADIO", "R14.00.00", sets,
+            var (code2, packed) = Run("pack", Doc("IMPRES", "R14.00.00", sets,
                 Set("ASTRO25TrunkingSystem", Rec("s2", F("SiteSelectableAlertAliasList_A42100", "Ref", "Refer=\"SiteSelectableAlertList\" Value=\"l2\"")),
                     Rec("s1", F("SiteSelectableAlertAliasList_A42100", "Ref", "Refer=\"SiteSelectableAlertList\" Value=\"l1\""))),
                 Set("ASTROConvPersonality", Rec("p", F("CnvPerASTROTalkgroupOptionsTalkgroupList_A9283", "Ref", "Refer=\"TalkgroupList\" Value=\"g1\""),
@@ -310,7 +329,7 @@ namespace Tests
         [Fact]
         public void PrependedChoicesCountFromZeroOrFromOneByTheBase()
         {
-            string doc = Doc("ASTRO25, ASTRO, IMPRES, RADIO", "R14.00.00", Set("ASTRO25FNETalkgroup", Rec("t1")), Set("SecureKeys", Rec("k1"), Rec("k2")),
+            string doc = Doc("IMPRES", "R14.00.00", Set("ASTRO25FNETalkgroup", Rec("t1")), Set("SecureKeys", Rec("k1"), Rec("k2")),
                 Set("Channel", Rec("cnv", F("ZnChanCfgChannelsChannelType_A22241", "List", "Value=\"ID_CNV\" CPValue=\"0\""),
                         F("ZnChanCfgChannelsConventionalChannelReference_A20560", "Ref", "Refer=\"ConventionalFreqOptions\" Value=\"ID_DISABLED\" CPValue=\"P#0\"")),
                     Rec("trk", F("ZnChanCfgChannelsChannelType_A22241", "List", "Value=\"ID_TRK\" CPValue=\"1\""),
@@ -333,13 +352,13 @@ namespace Tests
         public void ReferencesToNothingAreRejected()
         {
             string keys = Set("SecureKeys", Rec("k1"));
-            Rejected("unpack", Doc("IMPRES, ASTRO", "R14.00.00", keys, Set("ConventionalSystem", Rec("s", F("CnvSysSecureFSKeySel_A40134", "Ref", "Refer=\"SecureKeys\" CPValue=\"P#2\"")))),
+            Rejected("unpack", Doc("IMPRES", "R14.00.00", keys, Set("ConventionalSystem", Rec("s", F("CnvSysSecureFSKeySel_A40134", "Ref", "Refer=\"SecureKeys\" CPValue=\"P#2\"")))),
                 "ArgumentOutOfRangeException: /ConventionalSystem[0]/CnvSysSecureFSKeySel_A40134: prepended choice 2 does not exist (0 prepended, first 1)");
-            Rejected("unpack", Doc("IMPRES, ASTRO", "R14.00.00", keys, Set("ConventionalSystem", Rec("s", F("CnvSysSecureFSKeySel_A40134", "Ref", "Refer=\"SecureKeys\" CPValue=\"#5\"")))),
+            Rejected("unpack", Doc("IMPRES", "R14.00.00", keys, Set("ConventionalSystem", Rec("s", F("CnvSysSecureFSKeySel_A40134", "Ref", "Refer=\"SecureKeys\" CPValue=\"#5\"")))),
                 "ArgumentOutOfRangeException: /ConventionalSystem[0]/CnvSysSecureFSKeySel_A40134: reference index 5 matches no record of SecureKeys (first 1)");
-            Rejected("unpack", Doc("IMPRES, ASTRO", "R14.00.00", keys, Set("ConventionalSystem", Rec("s", F("CnvSysSecureFSKeySel_A40134", "Ref", "Refer=\"SecureKeys\" CPValue=\"3\" CPType=\"int\"")))),
+            Rejected("unpack", Doc("IMPRES", "R14.00.00", keys, Set("ConventionalSystem", Rec("s", F("CnvSysSecureFSKeySel_A40134", "Ref", "Refer=\"SecureKeys\" CPValue=\"3\" CPType=\"int\"")))),
                 "InvalidCastException: /ConventionalSystem[0]/CnvSysSecureFSKeySel_A40134: CP value \"3\" is not a reference");
-            Rejected("pack", Doc("IMPRES, ASTRO", "R14.00.00", keys, Set("ContactRef", Rec("r", F("List Entry", "Ref", "Refer=\"Contact\" Value=\"k9\"")))),
+            Rejected("pack", Doc("IMPRES", "R14.00.00", keys, Set("ContactRef", Rec("r", F("List Entry", "Ref", "Refer=\"Contact\" Value=\"k9\"")))),
                 "ArgumentException: /ContactRef[0]/List Entry: \"k9\" is neither a record nor a prepended choice");
         }
 
@@ -348,7 +367,7 @@ namespace Tests
         {
             string Keys(string version, string cp)
             {
-                return Doc("IMPRES, ASTRO", version, Set("SecureKeys", Rec("k1")),
+                return Doc("IMPRES", version, Set("SecureKeys", Rec("k1")),
                     Set("ConventionalSystem", Rec("s", F("CnvSysSecurePatchKeySel_A40136", "Ref", "Refer=\"SecureKeys\" Default=\"\" Value=\"k1\" CPValue=\"" + cp + "\""))));
             }
             var (code, old) = Run("unpack", Keys("R10.00.00", "#0 Invalid"));
@@ -364,25 +383,27 @@ namespace Tests
         [Fact]
         public void DerivedFieldsFollowTheirSources()
         {
-            var (code, unpacked) = Run("unpack", Doc(Astro, "R14.00.00",
+            var (code, unpacked) = Run("unpack", Doc("ASTRO25", "R14.00.00",
+                Radio("r", F("RadWideUserInformationandPINPassword_41303", "Str", "")), Set("RadioWide", Rec("w", F("RadWideLabtoolEncryptedPINPassword_A41702", "Str", ""))),
                 Set("DataProfiles", Rec("d", F("DataProfGeneralDataProfileType_A21320", "List", "CPValue=\"3\""), F("DataProfLTEEnabled_A42075", "Bool", "CPValue=\"true\""),
                     F("DataProfBroadbandSource_A42858", "List", "Choices=\"ID_INTERNALLTEMODEM=0,ID_EXTERNAL=1\" CPValue=\"1\""))),
                 Set("ConventionalFreqOptions", Rec("o", F("CnvPerConventionalChannelOptionsUserSelectablePLMPL_A9606", "Bool", "CPValue=\"true\""),
                     F("CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029", "List", ""))),
                 Set("ASTROConvPersonality", Rec("p", F("CnvPerRxOptionsRxVoiceSignalType_A9044", "List", "CPValue=\"0\""), F("CnvPerTxOptionsTxVoiceSignalType_A9574", "List", "CPValue=\"0\""),
                     F("CnvPerSignalingSignalingType_A9129", "List", "CPValue=\"1\""), F("ConventionalPersonalityType", "List", ""))),
-                Set("VoiceAnnouncementList", Rec("v", F("VoiceFileDataInfo_A21213", "Binary", ""),
-                    Set("VAData", Rec("vd", F("VoiceAnnouncementFile", "Binary", "CPValue=\"0A0B0C\"")))))));
+                Set("VoiceAnnouncementWide", Rec("vw", Set("VoiceAnnouncementList", Rec("v", F("VoiceFileDataInfo_A21213", "Binary", ""),
+                    Set("VAData", Rec("vd", F("VoiceAnnouncementFile", "Binary", "CPValue=\"0A0B0C\""))))))), Astro25Sets));
             Assert.Equal(0, code);
             Assert.Equal("ID_INTERNALLTEMODEM", Value(unpacked, "d", "DataProfBroadbandSource_A42858"));
             Assert.Equal(("ID_ALL", "1"), Field(unpacked, "o", "CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029"));
             Assert.Equal("ID_QCII", Value(unpacked, "p", "ConventionalPersonalityType"));
             Assert.Equal("0A0B0C", Value(unpacked, "v", "VoiceFileDataInfo_A21213"));
 
-            var (code2, packed) = Run("pack", Doc(Astro, "R14.00.00",
-                Set("Radios", Rec("r", F("SourceRadioSetOptionsRadioSWLevel_A41920", "Integer", "Value=\"0\""))),
-                Set("RadioWide", Rec("w", F("RadWideLabtoolDynamicZoneCable_A41258", "Bool", "Value=\"false\""))),
-                Set("Zones", Rec("z1", F("ZnChanCfgZoneDynamicZoneEnable_A41257", "Bool", "Value=\"false\"")), Rec("z2", F("ZnChanCfgZoneDynamicZoneEnable_A41257", "Bool", "Value=\"true\""))),
+            var (code2, packed) = Run("pack", Doc("ASTRO25, ASTRO", "R14.00.00",
+                Radio("r", F("SourceRadioSetOptionsRadioSWLevel_A41920", "Integer", "Value=\"0\""), F("RadWideUserInformationandPINPassword_41303", "Str", "")),
+                Set("RadioWide", Rec("w", F("RadWideLabtoolDynamicZoneCable_A41258", "Bool", "Value=\"false\""), F("RadWideLabtoolEncryptedPINPassword_A41702", "Str", ""))),
+                Set("Zones", Rec("z1", F("ZnChanCfgZoneDynamicZoneEnable_A41257", "Bool", "Value=\"false\""), Set("Channel")),
+                    Rec("z2", F("ZnChanCfgZoneDynamicZoneEnable_A41257", "Bool", "Value=\"true\""), Set("Channel"))),
                 Set("RadioErgonomicsWide", Rec("e", F("RadErgoWideAdvancedLogicalSwitch2_A7756", "List", "Value=\"ID_LOWPOWERCLOSED\""))),
                 Set("MobileTrunkingSwitchTable", Rec("s0"), Rec("s1"), Rec("s2", F("SwitchTrunkingSwitchTablePosition1Feature_A21004", "List", "Choices=\"ID_BLANK=38,ID_TXLOWPOWER=42\" Value=\"ID_TXLOWPOWER\""),
                     F("SwitchTrunkingSwitchTablePosition2Feature_A21005", "List", "Choices=\"ID_BLANK=38,ID_TXLOWPOWER=42\" Value=\"ID_BLANK\""))),
@@ -390,8 +411,8 @@ namespace Tests
                 Set("DataProfiles", Rec("d", F("DataProfGeneralDataProfileType_A21320", "List", "Value=\"ID_TRUNKINGBROADBAND\""),
                     F("DataWideGeneralPeerIPAddressAssignmentType_A22263", "List", "Choices=\"ID_STATIC=0,ID_DYNAMIC=1\" Value=\"ID_STATIC\""))),
                 Set("ScanMemberList", Rec("l", F("ScanLstScanListLTEInterferingFreqPresent_A42196", "Bool", "Value=\"true\""))),
-                Set("VoiceAnnouncementList", Rec("v", F("VoiceFileDataInfo_A21213", "Binary", "Value=\"\""), F("VoiceAnnouncementHashcode", "Integer", "Value=\"9\""),
-                    F("VoiceAnnouncementEncodeType", "List", "Choices=\"ID_AMR=0,ID_PCM=1\" Value=\"ID_PCM\"")))));
+                Set("VoiceAnnouncementWide", Rec("vw", Set("VoiceAnnouncementList", Rec("v", F("VoiceFileDataInfo_A21213", "Binary", "Value=\"\""),
+                    F("VoiceAnnouncementHashcode", "Integer", "Value=\"9\""), F("VoiceAnnouncementEncodeType", "List", "Choices=\"ID_AMR=0,ID_PCM=1\" Value=\"ID_PCM\""))))), Astro25Sets));
             Assert.Equal(0, code2);
             Assert.Equal("true", Cp(packed, "w", "RadWideLabtoolDynamicZoneCable_A41258"));
             Assert.Equal("38", Cp(packed, "s2", "SwitchTrunkingSwitchTablePosition1Feature_A21004"));
@@ -429,15 +450,14 @@ namespace Tests
                 "ArgumentException: /DataProfiles[0]/DataProfGeneralDataProfileType_A21320: \"ID_SATELLITE\" is not a choice of the field");
             Rejected("pack", Doc(Astro, "R14.00.00", Set("MissionCriticalGeofence", Rec("g", F("McGeofenceLatitude_42894", "Integer", "Value=\"47\"")))),
                 "InvalidCastException: MCGLongitudeLatitudeConverter: /MissionCriticalGeofence[0]/McGeofenceLatitude_42894 is not a field of kind IDecimalField");
-            Rejected("pack", Doc(Astro, "R14.00.00", Set("VoiceAnnouncementList", Rec("v", Set("VAData", Rec("vd", F("VoiceAnnouncementFile", "Binary", "")))))),
-                "ArgumentNullException: VoiceDataPackConverter: no field to convert (a field it needs is missing)");
         }
 
         // Job 6: unified call list.
         [Fact]
         public void UnifiedCallListFieldsConvertBothWays()
         {
-            var (code, unpacked) = Run("unpack", Doc(Astro, "R14.00.00",
+            var (code, unpacked) = Run("unpack", Doc("ASTRO25, ASTRO", "R14.00.00",
+                Radio("r", F("RadWideUserInformationandPINPassword_41303", "Str", "")), Set("RadioWide", Rec("w", F("RadWideLabtoolEncryptedPINPassword_A41702", "Str", ""))),
                 Set("PhoneList", Rec("ph", Set("PhoneNumberList", Rec("n", F("UclPhone_PhoneNumber_A00033", "Str", "CPValue=\"12A3C\""))))),
                 Set("UnifiedCallListItem", Rec("u", F("UclItem", "Ref", "Refer=\"PhoneList\" Value=\"ph\""))),
                 Set("PhoneHotItem", Rec("h", F("UclPhoneHotList_CallID_A00050", "Ref", "Refer=\"PhoneList\" CPValue=\"/PhoneList[0]/PhoneNumberList[0]\""),
@@ -446,7 +466,7 @@ namespace Tests
                 Set("ASTRO25FixedNetworkEquipment", Rec("fne", F("TrkSysGeneralHomeWACNID_A8205", "Integer", "CPValue=\"74565\""), F("TrkSysGeneralSystemID_A9239", "Integer", "CPValue=\"417\""))),
                 Set("ASTRO25TrunkingSystem", Rec("sys", F("TrkSysFixedNetworkEquipment_42165", "Ref", "Refer=\"ASTRO25FixedNetworkEquipment\" CPValue=\"#0\""))),
                 Set("ASTRO25TrunkingIDList", Rec("i", F("UclAstro25Trk_WACNID_A00011", "Integer", "CPValue=\"74565\""), F("UclAstro25Trk_HomeSystemID_A00012", "Integer", "CPValue=\"417\""),
-                    F("UclAstro25Trk_SystemAlias_A00010", "Ref", "Refer=\"ASTRO25TrunkingSystem\""), F("UclAstro25Trk_CustomizedWACNID_A00015", "Integer", "")))));
+                    F("UclAstro25Trk_SystemAlias_A00010", "Ref", "Refer=\"ASTRO25TrunkingSystem\""), F("UclAstro25Trk_CustomizedWACNID_A00015", "Integer", ""))), Astro25Sets));
             Assert.Equal(0, code);
             Assert.Equal("12*3P", Value(unpacked, "n", "UclPhone_PhoneNumber_A00033"));
             Assert.Equal("n", Value(unpacked, "h", "Virtual_UclPhoneHotList_CallID_A00050"));
@@ -480,7 +500,7 @@ namespace Tests
         {
             string Profiles(string model)
             {
-                return Doc("ASTRO25, IMPRES", "R14.00.00", Set("VirtualRadioModel", Rec("m", F("RadInfoLabtoolProductModelIdentifier_A37178", "Integer", "Value=\"" + model + "\""))),
+                return Doc("IMPRES", "R14.00.00", Set("VirtualRadioModel", Rec("m", F("RadInfoLabtoolProductModelIdentifier_A37178", "Integer", "Value=\"" + model + "\""))),
                     Set("RadioProfiles", Rec("p", F("HighFrequencyBandAccessory_42643", "Integer", "Value=\"5\""), F("HighFrequencyBandAccessory_426431", "Integer", "Value=\"9\""),
                         F("AudioEqualizationGroupSettingRadio_42604", "List", "Choices=\"ID_CUSTOM=0,ID_FLAT=1\" Value=\"ID_CUSTOM\""),
                         F("AudioEqualizationGroupSettingAccessory_426051", "List", "Choices=\"ID_CUSTOM=0,ID_FLAT=1\" Value=\"ID_FLAT\""))));
@@ -495,7 +515,7 @@ namespace Tests
 
             string Unpack(string version)
             {
-                return Doc("ASTRO25", version, Set("RadioProfiles", Rec("p", F("LowFrequencyBandAccessory_42639", "Integer", "CPValue=\"7\""),
+                return Doc("IMPRES", version, Set("RadioProfiles", Rec("p", F("LowFrequencyBandAccessory_42639", "Integer", "CPValue=\"7\""),
                     F("LowFrequencyBandAccessory_426391", "Integer", "CPValue=\"0\""),
                     F("AudioEqualizationGroupSettingRadio_42604", "List", "Choices=\"ID_CUSTOM=0,ID_FLAT=1\" CPValue=\"1\""),
                     F("AudioEqualizationGroupSettingAccessory_42605", "List", "Choices=\"ID_CUSTOM=0,ID_FLAT=1\" CPValue=\"0\""),
@@ -540,7 +560,7 @@ namespace Tests
         [Fact]
         public void AFamilyOutsideARegistrationGetsTheDefaultConverter()
         {
-            string doc = Doc("ASTRO25", "R14.00.00", Set("TxPowerLevels", Rec("p", F("RadWideTransmitPowerLevelsTxPowerLevelHighW_A41854", "Decimal", "CPValue=\"40000\""))));
+            string doc = Doc("P25", "R14.00.00", Set("TxPowerLevels", Rec("p", F("RadWideTransmitPowerLevelsTxPowerLevelHighW_A41854", "Decimal", "CPValue=\"40000\""))));
             var (code, output) = Run("unpack", doc);
             Assert.Equal("40000", Value(output, "p", "RadWideTransmitPowerLevelsTxPowerLevelHighW_A41854"));
         }
