@@ -291,16 +291,16 @@ namespace Tests
             Rejected("Exception: missing ucl block!!", "unpack", UclBl(true), UclCp(false));
 
             string channel(string type, int cp) => BlRec(null, BlF(ChanType, "List", type, cp),
-                BlF("ZnChanCfgChannelsTalkgroup_A9276", "Integer", 7), BlF("ZnChanCfgChannelsConventionalChannelReference_A20560", "Integer", 3));
+                BlF("ZnChanCfgChannelsTalkgroup_A9276", "Ref", "ID_DISABLED"), BlF("ZnChanCfgChannelsConventionalChannelReference_A20560", "Ref", "ID_DISABLED"));
             XElement cp = Pack(Bl("ASTROEndUserEquipment, Pronto", "R15.00.00",
                 Records("Zones", BlRec("z", Records("Channel", channel("ID_CNV", 0), channel("ID_TRK", 1)))),
                 Records("Contact", BlRec("joe", BlF(Alias, "Str", "Joe")), BlRec("ann", BlF(Alias, "Str", "Ann"))))).Cp;
             Assert.Equal(new[] { "", "Ann" }, CpRecords(cp, "UCL_CONTACT_MASTER_LIST Layout").Select(r => Attr(r, Alias, "Value")));
             XElement zone = CpRecords(cp, "ZN_CHAN_PER_ASGN_LIST").Single();
-            Assert.Equal(new[] { "1", "7" }, EntryValues(zone, "ZnChanCfgChannelsTalkgroup_A9276"));
-            Assert.Equal(new[] { "3", "0" }, EntryValues(zone, "ZnChanCfgChannelsConventionalChannelReference_A20560"));
-            // Only ZN_CHAN_PER_ASGN_LIST is fixed; its display text lists keep the values.
-            Assert.Equal(new[] { "7", "7" }, EntryValues(CpRecords(cp, "ZN_CHAN_PER_ASGN_TOP_DISPLAY_TXT_LIST").Single(), "ZnChanCfgChannelsTalkgroup_A9276"));
+            Assert.Equal(new[] { "1", null }, EntryValues(zone, "ZnChanCfgChannelsTalkgroup_A9276"));
+            Assert.Equal(new[] { null, "0" }, EntryValues(zone, "ZnChanCfgChannelsConventionalChannelReference_A20560"));
+            // Only ZN_CHAN_PER_ASGN_LIST is fixed; its display text lists keep the references.
+            Assert.Equal(new string[] { null, null }, EntryValues(CpRecords(cp, "ZN_CHAN_PER_ASGN_TOP_DISPLAY_TXT_LIST").Single(), "ZnChanCfgChannelsTalkgroup_A9276"));
         }
 
         [Fact]
