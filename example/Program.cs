@@ -123,7 +123,7 @@ namespace Example
             }
             catch (Exception e)
             {
-                output.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+                output.WriteLine("error: " + e.GetType().Name + ": " + e.Message + (e.Data.Contains("where") ? " (" + e.Data["where"] + ")" : ""));
                 return 1;
             }
             finally

@@ -58,8 +58,8 @@ namespace Tests
         {
             var (code, output) = Start.Run("registry");
             Assert.Equal(0, code);
-            Assert.Contains("OperationLogic: ", output);
-            Assert.Contains("BLValueConverter: ", output);
+            Assert.Equal(new[] { "OperationLogic: 47", "BLRecsetResolver: 32", "CPStructureResolver: 34", "BLRelationshipClassifier: 3",
+                "CPStructureClassifier: 2", "BLValueConverter: 286" }, output.Replace("\r", "").Trim().Split('\n'));
             Assert.Equal(1, Start.Run("bogus").Code);
         }
     }

@@ -120,9 +120,9 @@ namespace BL.Compile.Host
                 {
                     convert(field);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    Trace.WriteLine("converter " + converter.GetType().Name + " failed to " + step + " " + field.FullName);
+                    e.Data["where"] = "converter " + converter.GetType().Name + " failed to " + step + " " + field.FullName;
                     throw;
                 }
             }
