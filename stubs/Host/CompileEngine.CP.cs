@@ -45,10 +45,9 @@ namespace BL.Compile.Host
             foreach (CPFieldContainer item in items)
             {
                 CPRecord record = item as CPRecord;
-                string blockName = record != null ? record.Block.Name : ((CPListEntry)item).Record.Block.Name;
                 MethodInfo resolver;
                 List<BLRecordDescriptor> descriptors = null;
-                if (resolvers.TryGetValue(blockName + (record != null ? "" : "/entry"), out resolver))
+                if (resolvers.TryGetValue(KeyOf(item), out resolver))
                 {
                     descriptors = (List<BLRecordDescriptor>)Invoke(resolver, item, doc);
                 }
@@ -62,7 +61,7 @@ namespace BL.Compile.Host
                     }
                     descriptors = new List<BLRecordDescriptor> { new BLRecordDescriptor { RecsetPath = m.Groups[1].Value, Index = int.Parse(m.Groups[2].Value) } };
                 }
-                List<IRecord> mapped = record != null ? record.MappedBLRecords : ((CPListEntry)item).MappedBLRecords;
+                List<IRecord> mapped = item.MappedBLRecords;
                 foreach (BLRecordDescriptor descriptor in descriptors ?? new List<BLRecordDescriptor>())
                 {
                     IRecord target = Realise(doc, descriptor);
@@ -79,7 +78,7 @@ namespace BL.Compile.Host
 
             foreach (CPFieldContainer item in items)
             {
-                foreach (IRecord target in MappedOf(item))
+                foreach (IRecord target in item.MappedBLRecords)
                 {
                     foreach (CPField field in item.Fields)
                     {
@@ -95,18 +94,17 @@ namespace BL.Compile.Host
             foreach (CPFieldContainer item in items)
             {
                 MethodInfo classifier;
-                string key = item is CPRecord record ? record.Block.Name : ((CPListEntry)item).Record.Block.Name + "/entry";
-                List<IRecord> mapped = MappedOf(item);
-                if (mapped.Count > 0 && classifiers.TryGetValue(key, out classifier))
+                if (item.MappedBLRecords.Count > 0 && classifiers.TryGetValue(KeyOf(item), out classifier))
                 {
-                    Invoke(classifier, item, mapped);
+                    Invoke(classifier, item, item.MappedBLRecords);
                 }
             }
         }
 
-        private static List<IRecord> MappedOf(CPFieldContainer item)
+        /// <summary>Registration key of a CP item: its block's name, with "/entry" for a list entry (as the registry keys them).</summary>
+        private static string KeyOf(CPFieldContainer item)
         {
-            return item is CPRecord record ? record.MappedBLRecords : ((CPListEntry)item).MappedBLRecords;
+            return item is CPRecord record ? record.Block.Name : ((CPListEntry)item).Record.Block.Name + "/entry";
         }
 
         /// <summary>

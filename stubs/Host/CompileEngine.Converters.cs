@@ -168,12 +168,12 @@ namespace BL.Compile.Host
             public override void UnPack(IField dlField)
             {
                 IBinaryField field = ConvertTo<IBinaryField>(dlField);
-                ByteArrayValue value = field.CPValue as ByteArrayValue;
-                if (value == null && !(field.CPValue is byte[]))
+                byte[] bytes = Numbers.Bytes(field.CPValue);
+                if (bytes == null)
                 {
                     throw new InvalidCastException(field.FullName + ": CP value \"" + field.CPValue + "\" is not binary");
                 }
-                field.BinValue = value == null ? (byte[])field.CPValue : (value.Data == null ? new byte[0] : value.Data.ToArray());
+                field.BinValue = bytes;
             }
         }
     }

@@ -20,8 +20,12 @@ namespace BL.Compile.Host
             Manager = manager;
             Service = service;
             Fixups = fixups;
+            lovs = plugin.GetTypes().Where(t => t.Name.EndsWith("_Lov")).GroupBy(t => t.Name).ToDictionary(g => g.Key, g => g.First());
             BLDocument.ChoiceSource = Choices;
         }
+
+        /// <summary>The plug-in's list-of-values classes by name (the first of a name, as the types come).</summary>
+        private readonly Dictionary<string, System.Type> lovs;
 
         public Assembly Plugin { get; private set; }
         public Registry Registry { get; private set; }
@@ -32,8 +36,8 @@ namespace BL.Compile.Host
         /// <summary>Choices of a list field (or prepended keys of a reference) from the plug-in's "field_Lov" class.</summary>
         private IList<KeyValuePair<int, ValueChoiceInfo>> Choices(string fieldName)
         {
-            System.Type lov = Plugin.GetTypes().FirstOrDefault(t => t.Name == fieldName + "_Lov");
-            if (lov == null)
+            System.Type lov;
+            if (!lovs.TryGetValue(fieldName + "_Lov", out lov))
             {
                 return null;
             }

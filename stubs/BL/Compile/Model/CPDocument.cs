@@ -146,7 +146,7 @@ namespace BL.Compile.Model
         public ICPRecord AppendOneDefaultRecord(ICPRecord template)
         {
             CPRecord record = AppendNew();
-            CPField.AddDefaults(record.fields, template);
+            record.AddDefaults(template);
             return record;
         }
     }
@@ -155,7 +155,14 @@ namespace BL.Compile.Model
     {
         internal readonly List<CPField> fields = new List<CPField>();
 
+        protected CPFieldContainer()
+        {
+            MappedBLRecords = new List<IRecord>();
+        }
+
         public abstract string Name { get; }
+        /// <summary>BL records this record or entry was unpacked into.</summary>
+        public List<IRecord> MappedBLRecords { get; private set; }
         protected abstract CPDocument Doc { get; }
         public IEnumerable<CPField> Fields { get { return fields; } }
 
@@ -174,6 +181,15 @@ namespace BL.Compile.Model
                     field = Add(fieldName, false);
                 }
                 return field;
+            }
+        }
+
+        /// <summary>Adds fields named like the template's, at their defaults: null, or the null item name for a reference.</summary>
+        internal void AddDefaults(ICPFieldContainer template)
+        {
+            foreach (ICPField field in template)
+            {
+                Add(field.FieldName, field is ICPRefField);
             }
         }
 
@@ -207,7 +223,6 @@ namespace BL.Compile.Model
         {
             Block = block;
             IshItem = item;
-            MappedBLRecords = new List<IRecord>();
         }
 
         public CPBlockType Block { get; internal set; }
@@ -215,7 +230,6 @@ namespace BL.Compile.Model
         public ICPElement Parent { get { return Block; } }
         public int Index { get { return Block.records.IndexOf(this); } }
         public IshItemName IshItem { get; private set; }
-        public List<IRecord> MappedBLRecords { get; private set; }
         public object Tag { get; set; }
         public IList<ICPListEntry> CPListEntries { get { return entries; } }
         public ICPDocument Document { get { return Block.Document; } }
@@ -236,7 +250,7 @@ namespace BL.Compile.Model
         public ICPListEntry AppendOneDefaultListEntry(ICPListEntry template)
         {
             CPListEntry entry = AppendEntry();
-            CPField.AddDefaults(entry.fields, template);
+            entry.AddDefaults(template);
             return entry;
         }
     }
@@ -246,15 +260,12 @@ namespace BL.Compile.Model
         public CPListEntry(CPRecord record)
         {
             Record = record;
-            MappedBLRecords = new List<IRecord>();
         }
 
         public CPRecord Record { get; private set; }
         public override string Name { get { return Record.Name + "[" + Index + "]"; } }
         public ICPElement Parent { get { return Record; } }
         public int Index { get { return Record.entries.IndexOf(this); } }
-        /// <summary>BL records this entry was unpacked into.</summary>
-        public List<IRecord> MappedBLRecords { get; private set; }
         protected override CPDocument Doc { get { return Record.Block.Document; } }
     }
 
@@ -267,16 +278,6 @@ namespace BL.Compile.Model
 
         public string FieldName { get; private set; }
         public object CPValue { get; set; }
-
-        /// <summary>Fields named like the template's, at their defaults: null, or the null item name for a reference.</summary>
-        internal static void AddDefaults(List<CPField> fields, ICPFieldContainer template)
-        {
-            foreach (ICPField field in template)
-            {
-                CPField copy = field is ICPRefField ? new CPRefField(field.FieldName) : new CPField(field.FieldName);
-                fields.Add(copy);
-            }
-        }
     }
 
     public class CPRefField : CPField, ICPRefField

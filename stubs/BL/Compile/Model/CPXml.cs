@@ -25,11 +25,11 @@ namespace BL.Compile.Model
             foreach (XElement blockElement in root.Elements("Block"))
             {
                 XElement first = blockElement.Element("Record");
-                int type = Int(blockElement, "ItemType", first == null ? 0 : Int(first, "ItemType", 0));
+                int type = BLXml.Int(blockElement, "ItemType", first == null ? 0 : BLXml.Int(first, "ItemType", 0));
                 CPBlockType block = doc.Block((string)blockElement.Attribute("Name"), type);
                 foreach (XElement recordElement in blockElement.Elements("Record"))
                 {
-                    CPRecord record = block.Add(new IshItemName(Int(recordElement, "ItemType", type), Int(recordElement, "ItemId", 0)));
+                    CPRecord record = block.Add(new IshItemName(BLXml.Int(recordElement, "ItemType", type), BLXml.Int(recordElement, "ItemId", 0)));
                     record.LayoutBLRecord = (string)recordElement.Attribute("BLRecord");
                     ReadFields(record, recordElement);
                     foreach (XElement entryElement in recordElement.Elements("ListEntry"))
@@ -41,12 +41,6 @@ namespace BL.Compile.Model
             return doc;
         }
 
-        private static int Int(XElement element, string name, int fallback)
-        {
-            XAttribute attribute = element.Attribute(name);
-            return attribute == null ? fallback : int.Parse(attribute.Value, CultureInfo.InvariantCulture);
-        }
-
         private static void ReadFields(CPFieldContainer container, XElement element)
         {
             foreach (XElement fieldElement in element.Elements("Field"))
@@ -54,7 +48,7 @@ namespace BL.Compile.Model
                 string name = (string)fieldElement.Attribute("Name");
                 if (fieldElement.Attribute("ItemType") != null)
                 {
-                    container.Add(name, true).CPValue = new IshItemName(Int(fieldElement, "ItemType", 0), Int(fieldElement, "ItemId", 0));
+                    container.Add(name, true).CPValue = new IshItemName(BLXml.Int(fieldElement, "ItemType", 0), BLXml.Int(fieldElement, "ItemId", 0));
                 }
                 else
                 {
@@ -67,15 +61,8 @@ namespace BL.Compile.Model
         /// <summary>A field value: typed by Type (string, int, long, byte, bool, decimal), else a number, true/false or text.</summary>
         private static object Parse(string text, string type)
         {
-            switch (type)
-            {
-                case "string": return text;
-                case "int": return int.Parse(text, CultureInfo.InvariantCulture);
-                case "long": return long.Parse(text, CultureInfo.InvariantCulture);
-                case "byte": return byte.Parse(text, CultureInfo.InvariantCulture);
-                case "bool": return bool.Parse(text);
-                case "decimal": return decimal.Parse(text, CultureInfo.InvariantCulture);
-            }
+            object typed = BLXml.ParseTyped(text, type);
+            if (typed != null) return typed;
             if (int.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int i)) return i;
             if (long.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out long l)) return l;
             if (decimal.TryParse(text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal d)) return d;

@@ -38,7 +38,7 @@ namespace BL.Core.Model
             return doc;
         }
 
-        private static int Int(XElement element, string name, int fallback)
+        internal static int Int(XElement element, string name, int fallback)
         {
             XAttribute attribute = element.Attribute(name);
             return attribute == null ? fallback : int.Parse(attribute.Value, CultureInfo.InvariantCulture);
@@ -160,15 +160,8 @@ namespace BL.Core.Model
         /// </summary>
         public static object ParseCP(BLField field, string text, string cpType, List<Action> pending)
         {
-            switch (cpType)
-            {
-                case "string": return text;
-                case "int": return int.Parse(text, CultureInfo.InvariantCulture);
-                case "long": return long.Parse(text, CultureInfo.InvariantCulture);
-                case "byte": return byte.Parse(text, CultureInfo.InvariantCulture);
-                case "bool": return bool.Parse(text);
-                case "decimal": return decimal.Parse(text, CultureInfo.InvariantCulture);
-            }
+            object typed = ParseTyped(text, cpType);
+            if (typed != null) return typed;
             if (field is BoolField) return bool.Parse(text);
             if (field is StrField) return text;
             if (field is BinaryField) return new ByteArrayValue { Data = new MemoryStream(Convert.FromHexString(text)) };
@@ -207,6 +200,21 @@ namespace BL.Core.Model
                 return value;
             }
             return Number(text);
+        }
+
+        /// <summary>Text as the type named (string, int, long, byte, bool, decimal); null when no type is named.</summary>
+        internal static object ParseTyped(string text, string type)
+        {
+            switch (type)
+            {
+                case "string": return text;
+                case "int": return int.Parse(text, CultureInfo.InvariantCulture);
+                case "long": return long.Parse(text, CultureInfo.InvariantCulture);
+                case "byte": return byte.Parse(text, CultureInfo.InvariantCulture);
+                case "bool": return bool.Parse(text);
+                case "decimal": return decimal.Parse(text, CultureInfo.InvariantCulture);
+            }
+            return null;
         }
 
         public static string FormatCP(object value)
