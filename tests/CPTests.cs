@@ -326,6 +326,11 @@ namespace Tests
             XElement bl = Unpack(TrunkingBl(), TrunkingCp(3, Personality(0, 5, 10) + Personality(1, 7, 11) + Personality(2, 5, 12), lists));
             Assert.Equal(new[] { "701", "702" }, CpValues(bl, "ASTRO25FixedNetworkEquipment[0]/ASTRO25FNETalkgroup", "TgID"));
             Assert.Equal(new[] { "101", "102", "103", "201", "202" }, CpValues(bl, "ASTRO25FixedNetworkEquipment[1]/ASTRO25FNETalkgroup", "TgID"));
+
+            // A personality with no talkgroups in between passes the start on.
+            lists = TalkgroupList(10, 101, 102, 103) + TalkgroupList(11) + TalkgroupList(12, 201, 202);
+            bl = Unpack(TrunkingBl(), TrunkingCp(3, Personality(0, 5, 10) + Personality(1, 5, 11) + Personality(2, 5, 12), lists));
+            Assert.Equal(new[] { "101", "102", "103", "201", "202" }, CpValues(bl, "ASTRO25FixedNetworkEquipment[1]/ASTRO25FNETalkgroup", "TgID"));
         }
 
         [Fact]

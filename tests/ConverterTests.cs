@@ -474,6 +474,25 @@ namespace Tests
             Assert.Equal("sys", Value(unpacked, "i", "UclAstro25Trk_SystemAlias_A00010"));
             Assert.Equal("74565", Value(unpacked, "i", "UclAstro25Trk_CustomizedWACNID_A00015"));
 
+            // Hot items without a call ID take the default alias; a system without network
+            // equipment is passed over, and an unset WACN ID matches only an unset one.
+            string hotAlias = "Refer=\"UnifiedCallListItem\" Prepend=\"NONE\" Default=\"NONE\"", noFne = "CPValue=\"P#0\"", fne0 = "CPValue=\"#0\"";
+            var (code3, unpacked3) = Run("unpack", Doc(Astro, "R14.00.00",
+                Set("ASTROConventionalHotItem", Rec("ch", F("UclAstroCnvHotList_CallID_A00044", "Ref", "Refer=\"ASTROConventionalIDList\""), F("UclAstroCnvHotList_ContactAlias_A00043", "Ref", hotAlias))),
+                Set("ASTRO25TrunkingHotItem", Rec("th", F("UclAstro25TrkHotList_CallID_a00038", "Ref", "Refer=\"ASTRO25TrunkingIDList\""), F("UclAstro25TrkHotList_ContactAlias_A00037", "Ref", hotAlias))),
+                Set("ASTRO25FixedNetworkEquipment", Rec("fne", F("TrkSysGeneralHomeWACNID_A8205", "Integer", ""), F("TrkSysGeneralSystemID_A9239", "Integer", "CPValue=\"417\""))),
+                Set("ASTRO25TrunkingSystem", Rec("none", F("TrkSysFixedNetworkEquipment_42165", "Ref", "Refer=\"ASTRO25FixedNetworkEquipment\" " + noFne)),
+                    Rec("sys", F("TrkSysFixedNetworkEquipment_42165", "Ref", "Refer=\"ASTRO25FixedNetworkEquipment\" " + fne0))),
+                Set("ASTRO25TrunkingIDList", Rec("i", F("UclAstro25Trk_WACNID_A00011", "Integer", ""), F("UclAstro25Trk_HomeSystemID_A00012", "Integer", "CPValue=\"417\""),
+                    F("UclAstro25Trk_SystemAlias_A00010", "Ref", "Refer=\"ASTRO25TrunkingSystem\""))),
+                Set("CommonTypeIIFixedNetworkEquipment", Rec("t2fne", F("TrkSysGeneralSystemID_A9239", "Integer", "CPValue=\"291\""))),
+                Set("CommonTypeIITrunkingSystem", Rec("t2none", F("TrkSysFixedNetworkEquipment_42165", "Ref", "Refer=\"CommonTypeIIFixedNetworkEquipment\" " + noFne)),
+                    Rec("t2sys", F("TrkSysFixedNetworkEquipment_42165", "Ref", "Refer=\"CommonTypeIIFixedNetworkEquipment\" " + fne0))),
+                Set("TypeIITrunkingIDList", Rec("t2i", F("UclT2Trk_SystemID_A00018", "Integer", "CPValue=\"291\""), F("UclT2Trk_SystemAlias_A00017", "Ref", "Refer=\"CommonTypeIITrunkingSystem\"")))));
+            Assert.True(code3 == 0, unpacked3);
+            Assert.Equal(new[] { "NONE", "NONE", "sys", "t2sys" }, new[] { ("ch", "UclAstroCnvHotList_ContactAlias_A00043"), ("th", "UclAstro25TrkHotList_ContactAlias_A00037"),
+                ("i", "UclAstro25Trk_SystemAlias_A00010"), ("t2i", "UclT2Trk_SystemAlias_A00017") }.Select(f => Value(unpacked3, f.Item1, f.Item2)));
+
             var (code2, packed) = Run("pack", Doc(Astro, "R14.00.00",
                 Set("Contact", Rec("c0", F("Next Contact Reference", "Ref", ""), F("Previous Contact Reference", "Ref", "")),
                     Rec("c1", F("Next Contact Reference", "Ref", ""), F("Previous Contact Reference", "Ref", "")),

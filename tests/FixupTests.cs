@@ -102,6 +102,17 @@ namespace Tests
             Assert.Equal(pin, Value(doc, "rw", "RadWideLabtoolEncryptedPINPassword_A41702"));
             Assert.Equal("", Value(doc, "rw", "RadWideUserInformationandPasswordsPIN_A8705"));
             Assert.Equal("True", Value(doc, "ext", "RadWideLabtoolEncryptPassword_A41695"));
+
+            // Below main version 3 without data profiles, and for a listed model whose radio-wide
+            // record has only the power table by frequency range.
+            string band = "<RecSet Name=\"TxPowerLevelsbyFrequencyRange\" MinNum=\"0\" MaxNum=\"8\"><Record UUID=\"band\">"
+                + "<Field Name=\"RadWidePowerLevelBandFrequency_A41063\" Type=\"List\" Choices=\"ID_UHF1=0,P_7800_mhz=2\" Value=\"P_7800_mhz\" />"
+                + "<Field Name=\"RadWideTransmitPowerLevelsTrkTxPowerLevelMinimumW_A41174\" Type=\"Decimal\" Value=\"1\" /></Record></RecSet>";
+            var (old, _) = Pass("unpack", Variant("fixups-unpack.xml", "<RecSet Name=\"DataProfiles\" MinNum=\"0\" MaxNum=\"16\" />", "",
+                "Type=\"Str\" Value=\"R14.00.00\"", "Type=\"Str\" Value=\"R02.00.00\"", "Value=\"TESTMODEL01\"", "Value=\"H99QDD9PW5AN\"",
+                "<Record UUID=\"vro\">", "<Record UUID=\"vro\"><Field Name=\"RadWideLabtoolUltraLowPowerSoldierMacCapable_A41710\" Type=\"Bool\" Value=\"false\" />",
+                "<Record UUID=\"rw\">", "<Record UUID=\"rw\">" + band));
+            Assert.Equal("0.25", Value(old, "band", "RadWideTransmitPowerLevelsTrkTxPowerLevelMinimumW_A41174"));
         }
 
         [Fact]
@@ -185,6 +196,9 @@ namespace Tests
                 "message: Warning RF_TALKGROUP_WARNING /ASTRO25TrunkingSystem[1]:",
                 "message: Warning RF_TALKGROUP_WARNING /CommonTypeIITrunkingSystem[0]:",
             }, messages);
+            // Systems whose network equipment is unset have no talkgroups.
+            var (_, unset) = Pass("pack", Variant("fixups-checks.xml", "Value=\"a25fne-2\" ", "", "Value=\"t2fne-0\" ", ""));
+            Assert.Equal(new[] { "message: Warning RF_TALKGROUP_WARNING /ASTRO25TrunkingSystem[1]:" }, unset);
         }
 
         /// <summary>The sample with one announcement of the given number of 20 ms frames (one byte each) in place of its own.</summary>
@@ -212,6 +226,7 @@ namespace Tests
             var (_, messages) = Pass("pack", Sample("fixups-thor.xml"));
             Assert.Equal(new[]
             {
+                "message: Error Code_QA01833 /RadioProfiles[0]: QA09006",
                 "message: Error Code_QA01833 /RadioProfiles[1]: QA01833",
                 "message: Error Code_QA01833 /ASTROConvPersonality[1]: H04",
                 "message: Error Code_G857 /Radios[0]/ExtendedFields[0]: G857",

@@ -38,10 +38,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
 
             IRefField iField = dlField.GetSibling("UclAstroCnvHotList_CallID_A00044") as IRefField;
 
-            // A CPValue that is not a ReferenceValue leaves cpValue null, and the next line
-            // throws.
+            // A CPValue that is not a ReferenceValue leaves cpValue null, and the default is used.
             var cpValue = iField.CPValue as BL.Compile.Interface.ReferenceValue;
-            if (cpValue.ReferRecord != null)
+            if (cpValue != null && cpValue.ReferRecord != null)
             {
                 // find out the UniAstroCnv Refer
                 IList<IRefField> refFields = (cpValue.ReferRecord.Parent.Parent as IRecord).ListAllReferFieldsInSet("UnifiedCallListItem");

@@ -37,9 +37,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
 
             IRefField iField = dlField.GetSibling("UclMDCCnvHotList_CallID_A00047") as IRefField;
 
-            // A CPValue that is not a ReferenceValue makes cpValue null, and the next line throws.
+            // A CPValue that is not a ReferenceValue makes cpValue null, and the default is used.
             var cpValue = iField.CPValue as BL.Compile.Interface.ReferenceValue;
-            if (cpValue.ReferRecord != null)
+            if (cpValue != null && cpValue.ReferRecord != null)
             {
                 // find out the UniMDCCnv Refer
                 IList<IRefField> refFields = (cpValue.ReferRecord.Parent.Parent as IRecord).ListAllReferFieldsInSet("UnifiedCallListItem");

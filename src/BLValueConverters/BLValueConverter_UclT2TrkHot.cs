@@ -38,9 +38,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
 
             IRefField iField = dlField.GetSibling("UclT2TrkHotList_CallID_A00041") as IRefField;
 
-            // A CPValue that is not a ReferenceValue leaves cpValue null and the next line throws.
+            // A CPValue that is not a ReferenceValue leaves cpValue null and the default is used.
             var cpValue = iField.CPValue as BL.Compile.Interface.ReferenceValue;
-            if (cpValue.ReferRecord != null)
+            if (cpValue != null && cpValue.ReferRecord != null)
             {
                 // find out the UniT2Trk Refer
                 IList<IRefField> refFields = (cpValue.ReferRecord.Parent.Parent as IRecord).ListAllReferFieldsInSet("UnifiedCallListItem");

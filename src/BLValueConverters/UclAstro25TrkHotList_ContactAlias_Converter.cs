@@ -39,9 +39,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             // exactly as written.
             IRefField iField = dlField.GetSibling("UclAstro25TrkHotList_CallID_a00038") as IRefField;
 
-            // A CPValue that is not a ReferenceValue makes cpValue null, and the next line throws.
+            // A CPValue that is not a ReferenceValue makes cpValue null, and the default is used.
             var cpValue = iField.CPValue as BL.Compile.Interface.ReferenceValue;
-            if (cpValue.ReferRecord != null)
+            if (cpValue != null && cpValue.ReferRecord != null)
             {
                 // find out the UniAstro25Trk Refer
                 IList<IRefField> refFields = (cpValue.ReferRecord.Parent.Parent as IRecord).ListAllReferFieldsInSet("UnifiedCallListItem");

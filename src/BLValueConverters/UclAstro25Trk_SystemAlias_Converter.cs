@@ -50,21 +50,20 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                     throw new Exception("something wrong during unpack!!");
                 }
 
-                // This stops at the first system that has no equipment reference and leaves the
-                // alias unchanged, even when later systems might match.
+                // A system that has no equipment reference is skipped; later systems may match.
                 IRecord uclHNERecord = (hNEField.CPValue as ReferenceValue).ReferRecord;
                 if (null == uclHNERecord)
                 {
-                    return;
+                    continue;
                 }
 
                 IIntegerField wACnIDField = uclHNERecord.GetField("TrkSysGeneralHomeWACNID_A8205") as IIntegerField;
                 IIntegerField sysIDField = uclHNERecord.GetField("TrkSysGeneralSystemID_A9239") as IIntegerField;
 
                 // Equals compares the boxed values, so the radio values and the model values must
-                // be the same numeric type to match.
-                if (wacnIDField.CPValue.Equals(wACnIDField.CPValue) &&
-                    systemIDField.CPValue.Equals(sysIDField.CPValue))
+                // be the same numeric type to match; a null ID matches only a null ID.
+                if (object.Equals(wacnIDField.CPValue, wACnIDField.CPValue) &&
+                    object.Equals(systemIDField.CPValue, sysIDField.CPValue))
                 {
                     uclTrkSystemAliasField.Value = dlRecord.UUID;
                     return;

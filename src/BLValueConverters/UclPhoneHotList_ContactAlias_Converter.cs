@@ -37,10 +37,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
 
             IRefField iField = dlField.GetSibling("UclPhoneHotList_CallID_A00050") as IRefField;
 
-            // The call ID's CPValue must be a ReferenceValue; any other value makes cpValue null
-            // and the next line throws.
+            // A call ID CPValue that is not a ReferenceValue makes cpValue null, and the default is
+            // used.
             var cpValue = iField.CPValue as BL.Compile.Interface.ReferenceValue;
-            if (cpValue.ReferRecord != null)
+            if (cpValue != null && cpValue.ReferRecord != null)
             {
                 // find out the UniPhone  Refer
                 IList<IRefField> refFields = (cpValue.ReferRecord.Parent.Parent as IRecord).ListAllReferFieldsInSet("UnifiedCallListItem");

@@ -46,12 +46,11 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                     throw new Exception("something wrong during unpack!!");
                 }
 
-                // The first system without an equipment reference ends the search and leaves the
-                // alias unchanged.
+                // A system without an equipment reference is skipped; later systems may match.
                 IRecord uclHNERecord = (hNEField.CPValue as ReferenceValue).ReferRecord;
                 if (null == uclHNERecord)
                 {
-                    return;
+                    continue;
                 }
 
                 IIntegerField sysIDField = uclHNERecord.GetField("TrkSysGeneralSystemID_A9239") as IIntegerField;

@@ -123,10 +123,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
         private static void RemoveUCLTemplateData(ICPDocument doc)
         { 
             //remove the first layout record in master list
-            ICPRecord ucl_Master_list_rec = doc["UCL_CONTACT_MASTER_LIST Layout"][0];
+            ICPRecord ucl_Master_list_rec = doc["UCL_CONTACT_MASTER_LIST Layout"].FirstOrDefault();
             // An Id of 0 marks the first master record as a template, and every contact its
-            // entries name is deleted from the document.
-            if (ucl_Master_list_rec.IshItem.Id == 0)
+            // entries name is deleted from the document; an empty master list has none.
+            if (ucl_Master_list_rec != null && ucl_Master_list_rec.IshItem.Id == 0)
             {
                 //objId equals 0 means this block thru out whole document is like a template
                 foreach (ICPListEntry item in ucl_Master_list_rec.CPListEntries)

@@ -53,12 +53,12 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
                 {
                     foreach (IRecord radioProfileRecord in radioProfileSet)
                     {
-                        var radProfAudioSettingsExternalMicGeneralNoiseReductionLevelSelection = radioProfileRecord.GetField("RadProfAudioSettingsExternalMicGeneralNoiseReductionLevelSelection_A222911") as IBoolField;
-                        if (radProfAudioSettingsExternalMicGeneralNoiseReductionLevelSelection != null)
+                        var radProfAudioSettingsCustomExtMicNoiseReductionEnable = radioProfileRecord.GetField("RadProfAudioSettingsCustomExtMicNoiseReductionEnable_A222941") as IBoolField;
+                        if (radProfAudioSettingsCustomExtMicNoiseReductionEnable != null)
                         {
-                            // The first profile with the selection set reports the error, and the
-                            // loop stops there.
-                            if (radProfAudioSettingsExternalMicGeneralNoiseReductionLevelSelection.Value)
+                            // The first profile with the custom noise reduction enabled reports the
+                            // error, and the loop stops there.
+                            if (radProfAudioSettingsCustomExtMicNoiseReductionEnable.Value)
                             {
                                 sender.SendMessage(radioProfileRecord, MessageLevel.Error, CPSErrorCodes.Code_QA01833, new string[] { forthcoming });
                                 return;

@@ -258,9 +258,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
                 byte[] data = (voiceRecord.GetField("VoiceFileDataInfo_A21213") as IBinaryField).BinValue;
 
                 IRecSet filesSets = voiceRecord.GetRecSetByAbsOrRelPath("VAData");
-                // Grows the VAData set to one record per byte; when it already holds more records
-                // than bytes, the argument is negative and the loop below fills only the first
-                // data.Length records.
+                // Makes the VAData set one record per byte: records past the data go, and the
+                // missing ones are appended.
+                filesSets.DelRecords(filesSets.Skip(data.Length).ToList());
                 filesSets.AppendRecordsWiChildSet(data.Length - filesSets.Count());
 
                 for (int i = 0; i < data.Length; i++)

@@ -262,8 +262,13 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             if (currentPos > 0)
             {
                 // The offsets build on the previous record only, so the previous record must
-                // already carry its Tag. Records are expected to be resolved in index order.
+                // already carry its Tag. Records are expected to be resolved in index order; a
+                // record with no entries is never resolved, so its Tag is made here.
                 ICPRecord prevCpRec = ((cpRec.Parent as ICPBlockType)[currentPos - 1]);
+                if (prevCpRec.Tag == null && prevCpRec.CPListEntries.Count == 0)
+                {
+                    GetFNETgStartPos_Enhancement(blockName, currentRefTrkSysCPValue, prevCpRec);
+                }
                 if (prevCpRec.Tag != null)
                 {
                     Dictionary<string, Dictionary<string, int>> prevRecTgStarts = prevCpRec.Tag as Dictionary<string, Dictionary<string, int>>;

@@ -367,9 +367,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             if (targetRef.Type == IshType && null != targetCnvPerBlk)
             {
                 ICPRecord targetRec = targetCnvPerBlk[targetRef.Id];
-                // The checker receives whatever the block returns for this Id, and it reads fields
-                // from that record directly.
-                return checker(targetRec);
+                // An Id that the block does not hold yields false; the checker reads fields from
+                // the record directly.
+                return null != targetRec && checker(targetRec);
             }
 
             return false;

@@ -145,8 +145,11 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             if (FixupUtility.GetCodeplugMainVersion(doc) < 3)
             {
                 IRecSet recset = ((INodePath)doc.Root).GetRecSetOfTopLevel("DataProfiles");
+                if (recset == null)
+                {
+                    return;
+                }
 
-                // The record set is used without a null check, unlike the other steps.
                 foreach (IRecord rec in recset)
                 {
                     (rec.GetField("DataConfigDataProfRandomHoldOffTime_A36552") as IBoolField).Value

@@ -151,7 +151,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     }
 
                     BLCore.IRecSet txPowerLevelsRecSet = radioWideRecord.GetChild(RadioWideConstants.TxPowerLevelsTableName) as BLCore.IRecSet;
-                    if (radioWideRecord != null)
+                    if (txPowerLevelsRecSet != null)
                     {
                         foreach (BLCore.IRecord txPowerLevelRecord in txPowerLevelsRecSet)
                         {

@@ -27,10 +27,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Validator
 				// has talkgroups gets a warning.
 				if (trkSys.ListAllReferFields().Where(s => s.Name == "TrkPerGeneralSystem_A9237").ToList().Count == 0)
 				{
-					// SelRecord is used without a null check, so an unset FNE reference fails
-					// here.
-					IRecSet fne = ((trkSys.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord).GetRecSetFromSelf("ASTRO25FNETalkgroup");
-					if (fne.TotalNum > 0) 
+					// A system with an unset FNE reference has no talkgroups to warn about.
+					IRecord fneRecord = (trkSys.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord;
+					if (fneRecord != null && fneRecord.GetRecSetFromSelf("ASTRO25FNETalkgroup").TotalNum > 0) 
 					{
 						sender.SendMessage(trkSys, MessageLevel.Warning, CPSErrorCodes.RF_TALKGROUP_WARNING);
 					}
@@ -41,8 +40,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Validator
 			{
 				if (trkSys.ListAllReferFields().Where(s => s.Name == "TrkPerGeneralSystem_A9237").ToList().Count == 0)
 				{
-					IRecSet fne = ((trkSys.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord).GetRecSetFromSelf("CommonTypeIIFNETalkgroup");
-					if (fne.TotalNum > 0) 
+					IRecord fneRecord = (trkSys.GetField("TrkSysFixedNetworkEquipment_42165") as IRefField).SelRecord;
+					if (fneRecord != null && fneRecord.GetRecSetFromSelf("CommonTypeIIFNETalkgroup").TotalNum > 0) 
 					{
 						sender.SendMessage(trkSys, MessageLevel.Warning, CPSErrorCodes.RF_TALKGROUP_WARNING);
 					}
