@@ -44,7 +44,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
                         uint hashcode = syncTool.HashCode;
                         IDecimalField dVRSMSUProgrammingInformationlist_DVRSSyncFieldsHash_A41811 = radiowide.GetField("DVRSWideLabtoolDVRSSyncFieldsHash_A41811") as IDecimalField;
                         // The uint hash fits in a decimal without loss.
-                        dVRSMSUProgrammingInformationlist_DVRSSyncFieldsHash_A41811.Value = (decimal)hashcode;
+                        dVRSMSUProgrammingInformationlist_DVRSSyncFieldsHash_A41811.Value = hashcode;
                     }
                 }
             }
@@ -251,7 +251,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
         public static void PackingLogic_For_VA(IBLDocument doc)
         {
             // Assumes a VoiceAnnouncementWide record exists at index 0.
-            IRecSet recs = (IRecSet)doc.Root.GetRecSetOfTopLevel("VoiceAnnouncementWide")[0].GetRecSetFromSelf("VoiceAnnouncementList");
+            IRecSet recs = doc.Root.GetRecSetOfTopLevel("VoiceAnnouncementWide")[0].GetRecSetFromSelf("VoiceAnnouncementList");
 
             foreach (IRecord voiceRecord in recs)
             {
@@ -330,14 +330,14 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
         /// <param name="setName">Name of the UCL record set</param>
         private static void InsertDefaultUCLRecord(IBLDocument doc, string setName)
         {
-            IRecSet contactSet = (IRecSet)doc.Root.GetRecSetOfTopLevel("Contact");
+            IRecSet contactSet = doc.Root.GetRecSetOfTopLevel("Contact");
             // Index 0 holds the contact just inserted by InsertOneDefaultContact, since inserts go
             // in at position 0.
             IRecord contactRecord = contactSet[0];
             IStrField uclListAlias = (IStrField)contactRecord.GetField("UclGen_ContactAlias_A00009");
             uclListAlias.Value = string.Empty;
 
-            IRecSet uclSet = (IRecSet)contactRecord.GetRecSetFromSelf(setName);
+            IRecSet uclSet = contactRecord.GetRecSetFromSelf(setName);
 
             InsertOneDefaultRecord(uclSet);
         }
@@ -374,12 +374,12 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
         /// <param name="doc">BLDocument</param>
         private static void InsertOneDefaultContact(IBLDocument doc)
         {
-            IRecSet contactSet = (IRecSet)doc.Root.GetRecSetOfTopLevel("Contact");
+            IRecSet contactSet = doc.Root.GetRecSetOfTopLevel("Contact");
 
             IRecord contactRecord = InsertOneDefaultRecord(contactSet);
 
             // We are connecting the default unified call list item to default contact
-            IRecSet uclSet = (IRecSet)doc.Root.GetRecSetOfTopLevel("UnifiedCallList")[0].GetRecSetFromSelf("UnifiedCallListItem");
+            IRecSet uclSet = doc.Root.GetRecSetOfTopLevel("UnifiedCallList")[0].GetRecSetFromSelf("UnifiedCallListItem");
 
             // The new call list item goes in at index 0, matching the contact's index, so
             // RemoveEmptyContact can later pair them by record number.
@@ -390,11 +390,11 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
 
         private static void AddContactRefEntry(IBLDocument doc)
         {
-            IRecSet contactSet = (IRecSet)doc.Root.GetRecSetOfTopLevel("Contact");
+            IRecSet contactSet = doc.Root.GetRecSetOfTopLevel("Contact");
 
             foreach (IRecord contactRecord in contactSet)
             {
-                IRecSet contactRefSet = (IRecSet)contactRecord.GetRecSetFromSelf("ContactRef");
+                IRecSet contactRefSet = contactRecord.GetRecSetFromSelf("ContactRef");
 
                 foreach (string setName in UCLBlockNameMap.UCLIDList_BL)
                 {

@@ -71,7 +71,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
         {
             // Only the first contact is searched, the one that holds the packing defaults.
             IRecord contactRecord = doc.Root.GetRecSetOfTopLevel("Contact")[0];
-            IRecSet uclSet = (IRecSet)contactRecord.GetRecSetFromSelf(setName);
+            IRecSet uclSet = contactRecord.GetRecSetFromSelf(setName);
 
             List<IRecord> invalidRecords = new List<IRecord>();
 
@@ -125,8 +125,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
             List<IRecord> emptyContacts = new List<IRecord>();
             List<IRecord> emptyUCLs = new List<IRecord>();
 
-            IRecSet contactSet = (IRecSet)doc.Root.GetRecSetOfTopLevel("Contact");
-            IRecSet uclSet = (IRecSet)doc.Root.GetRecSetOfTopLevel("UnifiedCallList")[0].GetRecSetFromSelf("UnifiedCallListItem");
+            IRecSet contactSet = doc.Root.GetRecSetOfTopLevel("Contact");
+            IRecSet uclSet = doc.Root.GetRecSetOfTopLevel("UnifiedCallList")[0].GetRecSetFromSelf("UnifiedCallListItem");
             foreach (IRecord record in contactSet)
             {
                 if (string.IsNullOrEmpty((record.GetField("UclGen_ContactAlias_A00009") as IStrField).Value))

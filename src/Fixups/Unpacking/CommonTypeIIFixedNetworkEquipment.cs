@@ -31,7 +31,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         /// </summary>
         private static void NetworkID(IBLDocument doc)
         {
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("CommonTypeIITrunkingSystem");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("CommonTypeIITrunkingSystem");
 
             if (recSet != null && recSet.TotalNum != 0)
             {

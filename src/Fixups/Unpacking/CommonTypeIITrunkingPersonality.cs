@@ -31,7 +31,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         /// <param name="doc"> </param>
         private static void InitTrkPerAnnGroup(IBLDocument doc)
         {
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("CommonTypeIITrunkingPersonality");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("CommonTypeIITrunkingPersonality");
 
             if (recSet == null)
             {

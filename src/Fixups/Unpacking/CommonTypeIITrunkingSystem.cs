@@ -29,7 +29,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         /// </summary>
         private static void RefreshForTrkSys(IBLDocument doc)
         {
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("CommonTypeIITrunkingSystem");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("CommonTypeIITrunkingSystem");
 
             if (recSet != null && recSet.TotalNum != 0)
             {

@@ -24,13 +24,13 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             if (doc.CPVersion < new BLVersion("R12.01.00")
                 && UtilityMack.IsPortableOnly(doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel")))
             {
-                IRecord rec = ((INodePath)doc.Root).GetRecSetOfTopLevel("RadioErgonomicsWide")[0];
+                IRecord rec = doc.Root.GetRecSetOfTopLevel("RadioErgonomicsWide")[0];
                 if (rec != null && (rec.GetField("RadErgoWideHomeModeHomeModeSelection_A8202") as IBoolField).IsTieredOutFromTopSet)
                 {
                     // Status alias numbers are renumbered from 1 in list order, so three items
                     // become 1, 2, 3 whatever they held before.
                     int itemIndex = 1;
-                    IRecord aliasListRec = ((INodePath)doc.Root).GetRecSetOfTopLevel("ConventionalStatusAliasList")[0];
+                    IRecord aliasListRec = doc.Root.GetRecSetOfTopLevel("ConventionalStatusAliasList")[0];
                     foreach (IRecord temp in (aliasListRec.GetChild("ConventionalStatusAliasItem") as IRecSet))
                     {
                         (temp.GetField("CnvAlsLstStatusAliasListStatusAliasNumber_A9191") as IIntegerField).Value =

@@ -32,7 +32,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             // The returned entry is not used here.
             sender.GetMVOEntryFromBLDocument(doc);
 
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("ConventionalEmergencyProfiles");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("ConventionalEmergencyProfiles");
             if (recSet != null)
             {
                 // Codeplugs before R11.00.00 get man down enable reset on every emergency profile;

@@ -34,7 +34,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         /// <param name="doc"> The document. </param>
         private static void FixOTARTxValue(IBLDocument doc)
         {
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("ASTROConvPersonality");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("ASTROConvPersonality");
 
             if (recSet != null)
             {
@@ -57,7 +57,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         /// <param name="doc"> </param>
         private static void InitFreqFromCode(IBLDocument doc)
         {
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("ASTROConvPersonality");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("ASTROConvPersonality");
 
             // Nothing is done when there are no personalities.
             if (recSet == null || !recSet.Any())

@@ -44,7 +44,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             // The returned entry is not used here.
             sender.GetMVOEntryFromBLDocument(doc);
 
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("DataProfiles");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("DataProfiles");
             if (recSet != null)
             {
                 if (BL.Utility.GlobalUtility.CompareVersion(codeplugVersion, "R11.00.00") < 0)
@@ -67,7 +67,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             // The main version is the codeplug's major release number, which the steps below
             // compare against.
             int ver = FixupUtility.GetCodeplugMainVersion(doc);
-            IRecSet recset = ((INodePath)doc.Root).GetRecSetOfTopLevel("DataProfiles");
+            IRecSet recset = doc.Root.GetRecSetOfTopLevel("DataProfiles");
             if (recset != null)
             {
                 for (int i = 0; i < recset.TotalNum; i++)
@@ -105,7 +105,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void FixARSMode(IBLDocument doc)
         {
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("DataProfiles");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("DataProfiles");
             // Main version below 9 covers codeplugs up to R08.
             int codeplugVersion = FixupUtility.GetCodeplugMainVersion(doc);
 
@@ -144,7 +144,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             // Applies to codeplugs with main version below 3.
             if (FixupUtility.GetCodeplugMainVersion(doc) < 3)
             {
-                IRecSet recset = ((INodePath)doc.Root).GetRecSetOfTopLevel("DataProfiles");
+                IRecSet recset = doc.Root.GetRecSetOfTopLevel("DataProfiles");
                 if (recset == null)
                 {
                     return;

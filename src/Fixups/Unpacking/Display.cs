@@ -42,10 +42,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             if (doc.CPVersion < new BLVersion("R12.01.00")
                 && UtilityMack.IsPortableOnly(doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel")))
             {
-                IRecord rec = ((INodePath)doc.Root).GetRecSetOfTopLevel("RadioErgonomicsWide")[0];
+                IRecord rec = doc.Root.GetRecSetOfTopLevel("RadioErgonomicsWide")[0];
                 if (rec != null && (rec.GetField("RadErgoWideHomeModeHomeModeSelection_A8202") as IBoolField).IsTieredOutFromTopSet)
                 {
-                    IRecord recass = ((INodePath)doc.Root).GetRecSetOfTopLevel("Display")[0];
+                    IRecord recass = doc.Root.GetRecSetOfTopLevel("Display")[0];
                     if (recass != null)
                     {
                         (recass.GetField("RadioErgDispAdvanceStatusAutoExit_42158") as IListField).Value
@@ -59,7 +59,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         {
             if (UtilityMack.IsPortable(doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel")))
             {
-                IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("Display");
+                IRecSet recSet = doc.Root.GetRecSetOfTopLevel("Display");
                 if (recSet != null)
                 {
                     IRecSet bLcolorset = (((recSet[0].GetChild("BacklightColor")) as IRecSet));
@@ -85,7 +85,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void RemoveTheRecordOfCallAlertIDDisplay(IBLDocument doc)
         {
-            IRecSet recSetList = ((INodePath)doc.Root).GetRecSetOfTopLevel("Display");
+            IRecSet recSetList = doc.Root.GetRecSetOfTopLevel("Display");
 
             if (recSetList != null && recSetList.TotalNum > 0)
             {
@@ -107,7 +107,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void FixupBacklightColorRecordNum(IBLDocument doc)
         {
-            IRecSet recSetList = ((INodePath)doc.Root).GetRecSetOfTopLevel("Display");
+            IRecSet recSetList = doc.Root.GetRecSetOfTopLevel("Display");
 
             if (recSetList != null && recSetList.TotalNum > 0)
             {
@@ -131,7 +131,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             // choice, but only when more than one choice exists.
             if (doc.CPVersion < new BLVersion("R11.00.00"))
             {
-                IRecSet recSetList = ((INodePath)doc.Root).GetRecSetOfTopLevel("Display");
+                IRecSet recSetList = doc.Root.GetRecSetOfTopLevel("Display");
 
                 if (recSetList != null)
                 {

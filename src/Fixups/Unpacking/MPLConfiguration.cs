@@ -32,7 +32,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         /// <param name="doc"> </param>
         private static void InitFreqFromCode(IBLDocument doc)
         {
-            IRecSet recSet = ((INodePath)doc.Root).GetRecSetOfTopLevel("MPLConfiguration");
+            IRecSet recSet = doc.Root.GetRecSetOfTopLevel("MPLConfiguration");
             if (recSet != null && recSet.TotalNum != 0)
             {
                 // Only the first MPL configuration record is processed.

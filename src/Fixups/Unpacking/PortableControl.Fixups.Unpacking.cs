@@ -382,7 +382,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     IRecord rec28 = portableNonPbtns[28];
                     // The model identifier is read as an integer so it can be compared with
                     // ProductModelId values.
-                    int labtoolProductModelID = (int)(virtualModelRecord.GetField("RadInfoLabtoolProductModelIdentifier_A37178") as IIntegerField).Value;
+                    int labtoolProductModelID = (virtualModelRecord.GetField("RadInfoLabtoolProductModelIdentifier_A37178") as IIntegerField).Value;
                     if (rec26 != null)
                     {
                         (rec26.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonBCO_A19777")  as IListField).Value

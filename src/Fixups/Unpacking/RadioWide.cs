@@ -172,7 +172,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void TriggerMuteToneRefresh(BL.Core.Interface.IBLDocument doc)
         {
-            IRecord radio = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0]as IRecord;
+            IRecord radio = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0];
             if(radio == null)
             {
                 return;
@@ -314,7 +314,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void BandSplitOverRidingInit(BL.Core.Interface.IBLDocument doc)
         {
-            BLCore.IRecord rec = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0] as BLCore.IRecord;
+            BLCore.IRecord rec = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0];
 
            // An override already chosen (anything other than none) is kept; only an unset override
            // is derived from the band pair.
@@ -467,7 +467,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void ResetEmergencyAlarmRetryRateDefaultValue(BL.Core.Interface.IBLDocument doc)
         {
-            BLCore.IRecord radioWideRecord = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0] as BLCore.IRecord;
+            BLCore.IRecord radioWideRecord = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0];
             int mainVersion = FixupUtility.GetCodeplugMainVersion(doc);
             // Codeplugs with a main version under 9 always get a retry rate of 4 seconds.
             if (radioWideRecord != null && mainVersion < 9)
@@ -611,7 +611,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                             }
                             #endregion
                             #region G138
-                            else if ((bool)(record.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolG138MotorcycleRadio_A24684_FieldName) as IBoolField).Value)
+                            else if ((record.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolG138MotorcycleRadio_A24684_FieldName) as IBoolField).Value)
                             {
                                 switch (i)
                                 {
@@ -869,7 +869,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void RxFrequencySplitInit(BL.Core.Interface.IBLDocument doc)
         {
-            BLCore.IRecord radioWideRecord = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0] as BLCore.IRecord;
+            BLCore.IRecord radioWideRecord = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0];
             var rxFreqSplits = radioWideRecord.GetChild(RadioWideConstants.RxFrequencySplitTableName) as BLCore.IRecSet;
             foreach (BLCore.IRecord rxFreqSplit in rxFreqSplits)
             {
@@ -883,7 +883,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void TxFrequencySplitInit(BL.Core.Interface.IBLDocument doc)
         {
-            BLCore.IRecord radioWideRecord = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0] as BLCore.IRecord;
+            BLCore.IRecord radioWideRecord = doc.Root.GetRecSetOfTopLevel(RadioWideConstants.TopLevelName)[0];
             var txFreqSplits = radioWideRecord.GetChild(RadioWideConstants.TxFrequencySplitTableName) as BLCore.IRecSet;
             foreach (BLCore.IRecord txFreqSplit in txFreqSplits)
             {
@@ -895,7 +895,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void ExtendedFieldsInit(BL.Core.Interface.IBLDocument doc)
         {
-            BLCore.IRecord radio = doc.RadioSet[0] as BLCore.IRecord;
+            BLCore.IRecord radio = doc.RadioSet[0];
             var extendedFldsSet = radio.GetChild(RadioConstants.TabExtendedFieldsName) as BLCore.IRecSet;
             foreach (BLCore.IRecord extendedFldRec in extendedFldsSet)
             {
