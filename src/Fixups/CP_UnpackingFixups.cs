@@ -104,9 +104,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
 
         private static ICPRecord GetNexContact(ICPRecord nextContact)
         {
-            var ret = GetNextContactIshName(nextContact);
-
-            return nextContact.Document[ret];
+            return nextContact.Document[GetNextContactIshName(nextContact)];
         }
 
         private static IshItemName GetNextContactIshName(ICPRecord contact)

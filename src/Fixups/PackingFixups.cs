@@ -355,15 +355,13 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
             {
                 // Inserts at the front, so the new record becomes index 0, the one callers read
                 // afterwards.
-                IRecord inserted = (recset as IRecSetInternal).InsertRecordWiChildSet(0);
-                return inserted;
+                return (recset as IRecSetInternal).InsertRecordWiChildSet(0);
             }
             else
             {
                 // An empty set has no position to insert at, so the record is appended, which also
                 // makes it index 0.
-                IRecord appended = recset.AppendRecordWiChildSet();
-                return appended;
+                return recset.AppendRecordWiChildSet();
             }
         }
 

@@ -181,50 +181,42 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     IIntegerField radProfAudioSettingsOutput = (IIntegerField)radioProfileRecord.GetField("RadProfAudioSettingsOutput_A8679");
                     agcGainControlOutputAccessory.Value = radProfAudioSettingsOutput.Value;
 
-                    // The extra record variables point to the same record, so the copies are
-                    // written into that same profile.
-                    IRecord radioProfileRecordCompatible = radioProfileRecord;
-                    IIntegerField agcGainControlOutputAccessory1 = (IIntegerField)radioProfileRecordCompatible.GetField("AGCGainControlOutputAccessory_426441");
+                    IIntegerField agcGainControlOutputAccessory1 = (IIntegerField)radioProfileRecord.GetField("AGCGainControlOutputAccessory_426441");
                     agcGainControlOutputAccessory1.Value = radProfAudioSettingsOutput.Value;
 
                     IIntegerField agcGainControlTotalAccessory = (IIntegerField)radioProfileRecord.GetField("AGCGainControlTotalAccessory_42645");
                     IIntegerField radioProfileAudioSettingsTotal = (IIntegerField)radioProfileRecord.GetField("RadProfAudioSettingsTotal_A9394");
                     agcGainControlTotalAccessory.Value = radioProfileAudioSettingsTotal.Value;
 
-                    IRecord radioProfileRecordCompatible1 = radioProfileRecord;
-                    IIntegerField agcGainControlTotalAccessory1 = (IIntegerField)radioProfileRecordCompatible1.GetField("AGCGainControlTotalAccessory_426451");
+                    IIntegerField agcGainControlTotalAccessory1 = (IIntegerField)radioProfileRecord.GetField("AGCGainControlTotalAccessory_426451");
                     agcGainControlTotalAccessory1.Value = radioProfileAudioSettingsTotal.Value;
 
                     IBoolField radioProfileAudioSettingsDigitalAnalogBalanceAccessory = (IBoolField)radioProfileRecord.GetField("RadioProfileAudioSettingsDigitalAnalogBalanceAccessory_42661");
                     IBoolField radioProfileAudioSettingsTxDigitalAnalogBalance = (IBoolField)radioProfileRecord.GetField("RadioProfileAudioSettingsTxDigitalAnalogBalance_A37715");
                     radioProfileAudioSettingsDigitalAnalogBalanceAccessory.Value = radioProfileAudioSettingsTxDigitalAnalogBalance.Value;
 
-                    IRecord radioProfileRecordCompatible2 = radioProfileRecord;
-                    IBoolField radioProfileAudioSettingsDigitalAnalogBalanceAccessory1 = (IBoolField)radioProfileRecordCompatible2.GetField("RadioProfileAudioSettingsDigitalAnalogBalanceAccessory_426611");
+                    IBoolField radioProfileAudioSettingsDigitalAnalogBalanceAccessory1 = (IBoolField)radioProfileRecord.GetField("RadioProfileAudioSettingsDigitalAnalogBalanceAccessory_426611");
                     radioProfileAudioSettingsDigitalAnalogBalanceAccessory1.Value = radioProfileAudioSettingsTxDigitalAnalogBalance.Value;
 
                     IIntegerField radProfAudioSettingsAccessoryAnalogAccessory = (IIntegerField)radioProfileRecord.GetField("AnalogHighFrequencyBandAccessory_42650");
                     IIntegerField radProfAudioSettingsAnalog = (IIntegerField)radioProfileRecord.GetField("RadProfAudioSettingsAnalog_A7438");
                     radProfAudioSettingsAccessoryAnalogAccessory.Value = radProfAudioSettingsAnalog.Value;
 
-                    IRecord radioProfileRecordCompatible3 = radioProfileRecord;
-                    IIntegerField radProfAudioSettingsAccessoryAnalogAccessory1 = (IIntegerField)radioProfileRecordCompatible3.GetField("AnalogHighFrequencyBandAccessory_426501");
+                    IIntegerField radProfAudioSettingsAccessoryAnalogAccessory1 = (IIntegerField)radioProfileRecord.GetField("AnalogHighFrequencyBandAccessory_426501");
                     radProfAudioSettingsAccessoryAnalogAccessory1.Value = radProfAudioSettingsAnalog.Value;
 
                     IIntegerField radProfAudioSettingsAccessoryDigitalAccessory = (IIntegerField)radioProfileRecord.GetField("DigitalHighFrequencyBandAccessory_42655");
                     IIntegerField radProfAudioSettingsDigital = (IIntegerField)radioProfileRecord.GetField("RadProfAudioSettingsDigital_A7850");
                     radProfAudioSettingsAccessoryDigitalAccessory.Value = radProfAudioSettingsDigital.Value;
 
-                    IRecord radioProfileRecordCompatible4 = radioProfileRecord;
-                    IIntegerField radProfAudioSettingsAccessoryDigitalAccessory1 = (IIntegerField)radioProfileRecordCompatible4.GetField("DigitalHighFrequencyBandAccessory_426551");
+                    IIntegerField radProfAudioSettingsAccessoryDigitalAccessory1 = (IIntegerField)radioProfileRecord.GetField("DigitalHighFrequencyBandAccessory_426551");
                     radProfAudioSettingsAccessoryDigitalAccessory1.Value = radProfAudioSettingsDigital.Value;
 
                     IIntegerField radProfAudioSettingsAccessorySecurenetAccessory = (IIntegerField)radioProfileRecord.GetField("SecurenetHighFrequencyBandAccessory_42660");
                     IIntegerField radProfAudioSettingsSecurenet = (IIntegerField)radioProfileRecord.GetField("RadProfAudioSettingsSecurenet_A9097");
                     radProfAudioSettingsAccessorySecurenetAccessory.Value = radProfAudioSettingsSecurenet.Value;
 
-                    IRecord radioProfileRecordCompatible5 = radioProfileRecord;
-                    IIntegerField radProfAudioSettingsAccessorySecurenetAccessory1 = (IIntegerField)radioProfileRecordCompatible5.GetField("SecurenetHighFrequencyBandAccessory_426601");
+                    IIntegerField radProfAudioSettingsAccessorySecurenetAccessory1 = (IIntegerField)radioProfileRecord.GetField("SecurenetHighFrequencyBandAccessory_426601");
                     radProfAudioSettingsAccessorySecurenetAccessory1.Value = radProfAudioSettingsSecurenet.Value;
 
                     // Low band accessory values come from the lab tool bass control fields, not
@@ -233,24 +225,21 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     IIntegerField radProfAudioSettingsAnalogTu = (IIntegerField)radioProfileRecord.GetField("RadProfLabtoolAnalogBassControl_A19506");
                     radProfAudioSettingsAccessoryAnalogTuAccessory.Value = radProfAudioSettingsAnalogTu.Value;
 
-                    IRecord radioProfileRecordCompatible6 = radioProfileRecord;
-                    IIntegerField radProfAudioSettingsAccessoryAnalogTuAccessory1 = (IIntegerField)radioProfileRecordCompatible6.GetField("AnalogLowFrequencyBandAccessory_426471");
+                    IIntegerField radProfAudioSettingsAccessoryAnalogTuAccessory1 = (IIntegerField)radioProfileRecord.GetField("AnalogLowFrequencyBandAccessory_426471");
                     radProfAudioSettingsAccessoryAnalogTuAccessory1.Value = radProfAudioSettingsAnalogTu.Value;
 
                     IIntegerField radProfAudioSettingsAccessoryDigitalTuAccessory = (IIntegerField)radioProfileRecord.GetField("DigitalLowFrequencyBandAccessory_42652");
                     IIntegerField radProfAudioSettingsDigitalTu = (IIntegerField)radioProfileRecord.GetField("RadProfLabtoolDigitalBassControl_A19507");
                     radProfAudioSettingsAccessoryDigitalTuAccessory.Value = radProfAudioSettingsDigitalTu.Value;
 
-                    IRecord radioProfileRecordCompatible7 = radioProfileRecord;
-                    IIntegerField radProfAudioSettingsAccessoryDigitalTuAccessory1 = (IIntegerField)radioProfileRecordCompatible7.GetField("DigitalLowFrequencyBandAccessory_426521");
+                    IIntegerField radProfAudioSettingsAccessoryDigitalTuAccessory1 = (IIntegerField)radioProfileRecord.GetField("DigitalLowFrequencyBandAccessory_426521");
                     radProfAudioSettingsAccessoryDigitalTuAccessory1.Value = radProfAudioSettingsDigitalTu.Value;
 
                     IIntegerField radProfAudioSettingsAccessorySecurenetTuAccessory = (IIntegerField)radioProfileRecord.GetField("SecurenetLowFrequencyBandAccessory_42657");
                     IIntegerField radProfAudioSettingsSecurenetTu = (IIntegerField)radioProfileRecord.GetField("RadProfLabtoolSecurenetBassControl_A19508");
                     radProfAudioSettingsAccessorySecurenetTuAccessory.Value = radProfAudioSettingsSecurenetTu.Value;
 
-                    IRecord radioProfileRecordCompatible8 = radioProfileRecord;
-                    IIntegerField radProfAudioSettingsAccessorySecurenetTuAccessory1 = (IIntegerField)radioProfileRecordCompatible8.GetField("SecurenetLowFrequencyBandAccessory_426571");
+                    IIntegerField radProfAudioSettingsAccessorySecurenetTuAccessory1 = (IIntegerField)radioProfileRecord.GetField("SecurenetLowFrequencyBandAccessory_426571");
                     radProfAudioSettingsAccessorySecurenetTuAccessory1.Value = radProfAudioSettingsSecurenetTu.Value;
                 }
             }

@@ -385,26 +385,25 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     created = true;
                 }
 
-                BL.Core.Interface.IRecSet txPowerLevelsRecordSet = FCCNarrowBandingFrequencySplitRecordSet;
-                if (txPowerLevelsRecordSet != null)
+                if (FCCNarrowBandingFrequencySplitRecordSet != null)
                 {
                     bool updated = false;
-                    while (txPowerLevelsRecordSet.TotalNum < 3)
+                    while (FCCNarrowBandingFrequencySplitRecordSet.TotalNum < 3)
                     {
                         updated = true;
-                        txPowerLevelsRecordSet.AppendRecordsWiChildSet(1);
+                        FCCNarrowBandingFrequencySplitRecordSet.AppendRecordsWiChildSet(1);
                     }
                     if (updated || created)
                     {
-                        BL.Core.Interface.IRecord txPowerLevelsRecord1 = txPowerLevelsRecordSet[0];
+                        BL.Core.Interface.IRecord txPowerLevelsRecord1 = FCCNarrowBandingFrequencySplitRecordSet[0];
                         (txPowerLevelsRecord1.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(30160000, false);
                         (txPowerLevelsRecord1.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(32402500, false);
 
-                        BL.Core.Interface.IRecord txPowerLevelsRecord2 = txPowerLevelsRecordSet[1];
+                        BL.Core.Interface.IRecord txPowerLevelsRecord2 = FCCNarrowBandingFrequencySplitRecordSet[1];
                         (txPowerLevelsRecord2.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(34640000, false);
                         (txPowerLevelsRecord2.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(34680000, false);
 
-                        BL.Core.Interface.IRecord txPowerLevelsRecord3 = txPowerLevelsRecordSet[2];
+                        BL.Core.Interface.IRecord txPowerLevelsRecord3 = FCCNarrowBandingFrequencySplitRecordSet[2];
                         (txPowerLevelsRecord3.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(84200000, false);
                         (txPowerLevelsRecord3.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(94000000, false);
                     }
