@@ -26,15 +26,15 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
         [UpdatedTopSet("RadioWide")]
         public static void ASTRO_Packing_Fixups(IBLDocument doc, IFixupService sender)
         {
-            IRecSet radiowideSet = doc.Root.GetRecSetOfTopLevel("DVRSWide");
-            if (radiowideSet != null)
+            IRecSet dvrsWideSet = doc.Root.GetRecSetOfTopLevel("DVRSWide");
+            if (dvrsWideSet != null)
             {
-                IRecord radiowide = radiowideSet[0];
-                if (radiowide != null)
+                IRecord dvrsWide = dvrsWideSet[0];
+                if (dvrsWide != null)
                 {
                     // The field is cast without a null check, so a DVRSWide record without this
                     // field fails here.
-                    IBoolField dVRSHardwareEnable = radiowide.GetField("RadErgoWideDigitalVehicularRepeaterSystemDVRSHardwareEnable_A7911") as IBoolField;
+                    IBoolField dVRSHardwareEnable = dvrsWide.GetField("RadErgoWideDigitalVehicularRepeaterSystemDVRSHardwareEnable_A7911") as IBoolField;
                     if (dVRSHardwareEnable.Value)
                     {
                         // The hash is rebuilt from current document data only when DVRS hardware
@@ -42,9 +42,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
                         DvrsMsuDataSync syncTool = new DvrsMsuDataSync();
                         syncTool.Build(doc);
                         uint hashcode = syncTool.HashCode;
-                        IDecimalField dVRSMSUProgrammingInformationlist_DVRSSyncFieldsHash_A41811 = radiowide.GetField("DVRSWideLabtoolDVRSSyncFieldsHash_A41811") as IDecimalField;
+                        IDecimalField dvrsSyncFieldsHash = dvrsWide.GetField("DVRSWideLabtoolDVRSSyncFieldsHash_A41811") as IDecimalField;
                         // The uint hash fits in a decimal without loss.
-                        dVRSMSUProgrammingInformationlist_DVRSSyncFieldsHash_A41811.Value = hashcode;
+                        dvrsSyncFieldsHash.Value = hashcode;
                     }
                 }
             }

@@ -33,7 +33,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     if (actionlist.TotalNum != 0)
                     {
                         bool iscontainMode = false;
-                        int iscontainDirectStatus = 0;
+                        int directStatusCount = 0;
 
                         foreach (IRecord rec in actionlist)
                         {
@@ -51,13 +51,13 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                             {
                                  // Direct Status entries are counted because one is tolerated but
                                  // two or more forbid general actions.
-                                 iscontainDirectStatus++;
+                                 directStatusCount++;
                             }
 
                         }
                         // Example: actions {DirectStatus, Other} give true; {DirectStatus,
                         // DirectStatus} give false; any Mode gives false.
-                        if (!iscontainMode & iscontainDirectStatus <= 1)
+                        if (!iscontainMode & directStatusCount <= 1)
                         {
                             onlygenactionfield.Value = true;
                         }

@@ -876,20 +876,20 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 // The PA/siren order is airhorn, manual, wail, yelp, hilo, PA. Wail lives at 28,
                 // yelp at 26 and hilo at 27 in the non-programmable list, so the source indexes
                 // are deliberately out of sequence.
-                IRecord yelpModelNone = mobileNoneProgrammableButtonList[28];
-                IListField yelpCH = oPASirenButtons[2].GetField("CHO9PASirenButtonsFeature_A41540") as IListField;
+                IRecord wailModelNone = mobileNoneProgrammableButtonList[28];
+                IListField wailCH = oPASirenButtons[2].GetField("CHO9PASirenButtonsFeature_A41540") as IListField;
+                IListField wailCP = wailModelNone.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField;
+                wailCH.Value = wailCH.ValueChoiceMap.FindStringValueByCPValue(wailCP.ValueChoiceMap.FindCPValueByStringValue(wailCP.Value));
+
+                IRecord yelpModelNone = mobileNoneProgrammableButtonList[26];
+                IListField yelpCH = oPASirenButtons[3].GetField("CHO9PASirenButtonsFeature_A41540") as IListField;
                 IListField yelpCP = yelpModelNone.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField;
                 yelpCH.Value = yelpCH.ValueChoiceMap.FindStringValueByCPValue(yelpCP.ValueChoiceMap.FindCPValueByStringValue(yelpCP.Value));
 
-                IRecord hiloModelNone = mobileNoneProgrammableButtonList[26];
-                IListField hiloCH = oPASirenButtons[3].GetField("CHO9PASirenButtonsFeature_A41540") as IListField;
+                IRecord hiloModelNone = mobileNoneProgrammableButtonList[27];
+                IListField hiloCH = oPASirenButtons[4].GetField("CHO9PASirenButtonsFeature_A41540") as IListField;
                 IListField hiloCP = hiloModelNone.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField;
                 hiloCH.Value = hiloCH.ValueChoiceMap.FindStringValueByCPValue(hiloCP.ValueChoiceMap.FindCPValueByStringValue(hiloCP.Value));
-
-                IRecord wailModelNone = mobileNoneProgrammableButtonList[27];
-                IListField wailCH = oPASirenButtons[4].GetField("CHO9PASirenButtonsFeature_A41540") as IListField;
-                IListField wailCP = wailModelNone.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField;
-                wailCH.Value = wailCH.ValueChoiceMap.FindStringValueByCPValue(wailCP.ValueChoiceMap.FindCPValueByStringValue(wailCP.Value));
 
                 IRecord paModelNone = mobileNoneProgrammableButtonList[29];
                 IListField paCH = oPASirenButtons[5].GetField("CHO9PASirenButtonsFeature_A41540") as IListField;

@@ -44,8 +44,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             IRecSet tlRadioErgonomicsWides = doc.Root.GetRecSetOfTopLevel("RadioErgonomicsWide");
             // Assumes the top-level set exists and that the field is a bool field; otherwise this
             // throws.
-            IBoolField zRadErgoWidePASelectableAudio = tlRadioErgonomicsWides[0].GetField("RadErgoWidePASirenHiLoAirhornTones_A8200") as IBoolField;
-            zRadErgoWidePASelectableAudio.Value = false;
+            IBoolField sirenHiLoAirhornTones = tlRadioErgonomicsWides[0].GetField("RadErgoWidePASirenHiLoAirhornTones_A8200") as IBoolField;
+            sirenHiLoAirhornTones.Value = false;
         }
 
         private static void PresetZoneChannelTableInit(IBLDocument doc)

@@ -395,17 +395,17 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     }
                     if (updated || created)
                     {
-                        BL.Core.Interface.IRecord txPowerLevelsRecord1 = FCCNarrowBandingFrequencySplitRecordSet[0];
-                        (txPowerLevelsRecord1.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(30160000, false);
-                        (txPowerLevelsRecord1.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(32402500, false);
+                        BL.Core.Interface.IRecord fccSplitRecord1 = FCCNarrowBandingFrequencySplitRecordSet[0];
+                        (fccSplitRecord1.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(30160000, false);
+                        (fccSplitRecord1.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(32402500, false);
 
-                        BL.Core.Interface.IRecord txPowerLevelsRecord2 = FCCNarrowBandingFrequencySplitRecordSet[1];
-                        (txPowerLevelsRecord2.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(34640000, false);
-                        (txPowerLevelsRecord2.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(34680000, false);
+                        BL.Core.Interface.IRecord fccSplitRecord2 = FCCNarrowBandingFrequencySplitRecordSet[1];
+                        (fccSplitRecord2.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(34640000, false);
+                        (fccSplitRecord2.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(34680000, false);
 
-                        BL.Core.Interface.IRecord txPowerLevelsRecord3 = FCCNarrowBandingFrequencySplitRecordSet[2];
-                        (txPowerLevelsRecord3.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(84200000, false);
-                        (txPowerLevelsRecord3.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(94000000, false);
+                        BL.Core.Interface.IRecord fccSplitRecord3 = FCCNarrowBandingFrequencySplitRecordSet[2];
+                        (fccSplitRecord3.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandStartFrequency_A38270_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(84200000, false);
+                        (fccSplitRecord3.GetField(RadioWideConstants.RadWideLabtoolFCCNarrowBandEndFrequency_A38271_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(94000000, false);
                     }
                 }
             }
