@@ -23,11 +23,11 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
              // stored flag unchanged.
              if (UtilityMack.IsMobileOnly(doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel")))
             {
-                foreach (IRecord ti in doc.Root.GetRecSetOfTopLevel("ActionConsolidation"))
+                foreach (IRecord actionConsolidationRec in doc.Root.GetRecSetOfTopLevel("ActionConsolidation"))
                 {
-                    IRecSet actionlist = ti.GetChild("ConsolidatedActions") as IRecSet;
+                    IRecSet actionlist = actionConsolidationRec.GetChild("ConsolidatedActions") as IRecSet;
 
-                    IBoolField onlygenactionfield = ti.GetField("RadioErgoConfigACGeneralActionAllowed_A36579") as IBoolField;
+                    IBoolField onlygenactionfield = actionConsolidationRec.GetField("RadioErgoConfigACGeneralActionAllowed_A36579") as IBoolField;
 
                     // An empty consolidated action list always leaves general actions allowed.
                     if (actionlist.TotalNum != 0)

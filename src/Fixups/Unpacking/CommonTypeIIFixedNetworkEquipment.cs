@@ -47,13 +47,13 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                             // Network ID = (low 8 bits of the system ID) shifted left by 4, plus
                             // the connect tone's CP value. Example: system ID 0x123 with tone CP
                             // value 5 gives 0x23 << 4 = 0x230, plus 5 = 0x235.
-                            IIntegerField field = recnetequ.GetField("TrkSysGeneralSystemID_A9239") as IIntegerField;
-                            IListField subField = recnetequ.GetField("TrkSysGeneralConnectToneHz_A7710") as IListField;
-                            (recnetequ.GetField("TrkSysLabtoolNetworkID_A8565") as IIntegerField).Value = ((field.Value & 0xFF) << 4)
-                                                                                                           + subField
+                            IIntegerField systemIdField = recnetequ.GetField("TrkSysGeneralSystemID_A9239") as IIntegerField;
+                            IListField connectToneField = recnetequ.GetField("TrkSysGeneralConnectToneHz_A7710") as IListField;
+                            (recnetequ.GetField("TrkSysLabtoolNetworkID_A8565") as IIntegerField).Value = ((systemIdField.Value & 0xFF) << 4)
+                                                                                                           + connectToneField
                                                                                                           .ValueChoiceMap
                                                                                                           .FindCPValueByStringValue(
-                                                                                                              subField.Value);
+                                                                                                              connectToneField.Value);
                         }
                     }
                 }

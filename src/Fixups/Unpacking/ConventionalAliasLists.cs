@@ -31,9 +31,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     // become 1, 2, 3 whatever they held before.
                     int itemIndex = 1;
                     IRecord aliasListRec = doc.Root.GetRecSetOfTopLevel("ConventionalStatusAliasList")[0];
-                    foreach (IRecord temp in (aliasListRec.GetChild("ConventionalStatusAliasItem") as IRecSet))
+                    foreach (IRecord aliasItem in (aliasListRec.GetChild("ConventionalStatusAliasItem") as IRecSet))
                     {
-                        (temp.GetField("CnvAlsLstStatusAliasListStatusAliasNumber_A9191") as IIntegerField).Value =
+                        (aliasItem.GetField("CnvAlsLstStatusAliasListStatusAliasNumber_A9191") as IIntegerField).Value =
                             itemIndex++;
                     }
                 }

@@ -45,10 +45,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 IRecord rec = doc.Root.GetRecSetOfTopLevel("RadioErgonomicsWide")[0];
                 if (rec != null && (rec.GetField("RadErgoWideHomeModeHomeModeSelection_A8202") as IBoolField).IsTieredOutFromTopSet)
                 {
-                    IRecord recass = doc.Root.GetRecSetOfTopLevel("Display")[0];
-                    if (recass != null)
+                    IRecord displayRec = doc.Root.GetRecSetOfTopLevel("Display")[0];
+                    if (displayRec != null)
                     {
-                        (recass.GetField("RadioErgDispAdvanceStatusAutoExit_42158") as IListField).Value
+                        (displayRec.GetField("RadioErgDispAdvanceStatusAutoExit_42158") as IListField).Value
                             = Consts.RadioErgDispAdvanceStatusAutoExit_42158_Lov.ID_ALWAYS.Key;
                     }
                 }

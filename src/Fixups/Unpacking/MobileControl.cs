@@ -1308,14 +1308,14 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
             if (UtilityMack.IsMobile(virtualRadioModelNode))
             {
-                bool isE = false;
+                bool isEmergencyAccess = false;
                 // Assumes a VirtualRadioOptions record set exists. The type check below guards
                 // only against the field missing or not being boolean.
                 IRecord virtualRadioOptionsRecord = doc.Root.GetRecSetOfTopLevel("VirtualRadioOptions")[0];
 
                 if (virtualRadioOptionsRecord != null && (virtualRadioOptionsRecord.GetField("RadWideLabtoolMFKEmergencyAccess_A42216") is IBoolField))
                 {
-                    isE = ((virtualRadioOptionsRecord.GetField("RadWideLabtoolMFKEmergencyAccess_A42216") as IBoolField).Value == true);
+                    isEmergencyAccess = ((virtualRadioOptionsRecord.GetField("RadWideLabtoolMFKEmergencyAccess_A42216") as IBoolField).Value == true);
                 }
 
                 // CR15778:Update the Mobile O2 ErgoControl
@@ -1373,7 +1373,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                                 RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonBCO_A19777_Lov.ID_COMBINEDVOLUMEANDCHANNELCHANGE.Key;
                             // Record 35 gets the emergency footswitch feature only when the
                             // labtool MFK emergency access option is set.
-                            if (isE)
+                            if (isEmergencyAccess)
                             {
                                 (record.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField).Value =
                                     RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778_Lov.ID_EMERGENCYFOOTSWITCH.Key;
@@ -1386,7 +1386,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                         }
                     }
 
-                    if (isE)
+                    if (isEmergencyAccess)
                     {
                         foreach (IRecord record in nonProgButtonList)
                         {

@@ -482,7 +482,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 {
                     // The index order of these names is 0 to 9, then star, then pound. It must
                     // match the order of the BCO lookup table used at the same index.
-                    string[] abc = new string[12]
+                    string[] keypadNames = new string[12]
                 {
                     RFResources.ID_ZERO0,
                     RFResources.One1_Id,
@@ -505,7 +505,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     {
                         fld = rs[i].GetField("RadErgCtrlKeypadGeneralKeypadButtonName_A41069") as IStrField;
                         IListField fld1 = rs[i].GetField("RadErgCtrlKeypadGeneralKeypadBCO_A41070") as IListField;
-                        fld.Value = abc[i];
+                        fld.Value = keypadNames[i];
                         fld1.Value = FixupUtility.indexRadErgCtrlKeypadGeneralKeypadBCO_A41070LovStrs[i];
                     }
                 }

@@ -258,43 +258,43 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 IRecSet ctrlHeadAliasRecordset = tlRadioErowide[0].GetChild("ControlHeadAliasList") as IRecSet;
                 if (tlRadioErowide != null)
                 {
-                    IRefField f = tlRadioErowide[0].GetField("RadErgoWideControlHeadRemoteMicSource_A8930") as IRefField;
-                    IRefField f1 = tlRadioErowide[0].GetField("RadErgoWideControlHeadTransceiverDEKDimControl_A9404") as IRefField;
-                    IRefField f2 = tlRadioErowide[0].GetField("RadErgoWideControlHeadTransceiverVolumeControl_A9405") as IRefField;
+                    IRefField remoteMicSourceField = tlRadioErowide[0].GetField("RadErgoWideControlHeadRemoteMicSource_A8930") as IRefField;
+                    IRefField dekDimControlField = tlRadioErowide[0].GetField("RadErgoWideControlHeadTransceiverDEKDimControl_A9404") as IRefField;
+                    IRefField volumeControlField = tlRadioErowide[0].GetField("RadErgoWideControlHeadTransceiverVolumeControl_A9405") as IRefField;
                     // Fields that are absent from the record come back null and are skipped one by
                     // one, so one missing field does not block the others.
                     if (ctrlHeadAliasRecordset != null && ctrlHeadAliasRecordset.TotalNum > 0)
                     {
-                        if (f != null)
+                        if (remoteMicSourceField != null)
                         {
-                            f.Value = ctrlHeadAliasRecordset[0].UUID;
+                            remoteMicSourceField.Value = ctrlHeadAliasRecordset[0].UUID;
                         }
 
-                        if (f1 != null)
+                        if (dekDimControlField != null)
                         {
-                            f1.Value = ctrlHeadAliasRecordset[0].UUID;
+                            dekDimControlField.Value = ctrlHeadAliasRecordset[0].UUID;
                         }
 
-                        if (f2 != null)
+                        if (volumeControlField != null)
                         {
-                            f2.Value = ctrlHeadAliasRecordset[0].UUID;
+                            volumeControlField.Value = ctrlHeadAliasRecordset[0].UUID;
                         }
                     }
                     else
                     {
-                        if (f != null)
+                        if (remoteMicSourceField != null)
                         {
-                            f.Value = RadErgoWideControlHeadRemoteMicSource_A8930_Lov.ID_DISABLED.Key;
+                            remoteMicSourceField.Value = RadErgoWideControlHeadRemoteMicSource_A8930_Lov.ID_DISABLED.Key;
                         }
 
-                        if (f1 != null)
+                        if (dekDimControlField != null)
                         {
-                            f1.Value = RadErgoWideControlHeadTransceiverDEKDimControl_A9404_Lov.ID_DISABLED.Key;
+                            dekDimControlField.Value = RadErgoWideControlHeadTransceiverDEKDimControl_A9404_Lov.ID_DISABLED.Key;
                         }
 
-                        if (f2 != null)
+                        if (volumeControlField != null)
                         {
-                            f2.Value = RadErgoWideControlHeadTransceiverVolumeControl_A9405_Lov.ID_DISABLED.Key;
+                            volumeControlField.Value = RadErgoWideControlHeadTransceiverVolumeControl_A9405_Lov.ID_DISABLED.Key;
                         }
                     }
                 }  

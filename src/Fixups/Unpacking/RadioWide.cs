@@ -299,9 +299,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 {
                     if (modelId == 6 || modelId == 5)
                     {
-                        BL.Core.Interface.IRecord tmpRecord = txPowerLevelsbyFrequencyRangeRecordSet[0];
-                        (tmpRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMaximumW_A20039_Id) as BL.Core.Interface.IDecimalField).Value = 5.5m;
-                        (tmpRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelHighW_A8152_Id) as BL.Core.Interface.IDecimalField).Value = 5.5m;
+                        BL.Core.Interface.IRecord pLRecord1 = txPowerLevelsbyFrequencyRangeRecordSet[0];
+                        (pLRecord1.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMaximumW_A20039_Id) as BL.Core.Interface.IDecimalField).Value = 5.5m;
+                        (pLRecord1.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelHighW_A8152_Id) as BL.Core.Interface.IDecimalField).Value = 5.5m;
                     }
                 }
             }
@@ -323,43 +323,43 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 return;
             }
            
-            BL.Core.Interface.IRecord tmp = doc.Root.GetRadioIdentityModelOptionRecord(VirtualRadioOptionsConstants.TopLevelName);
+            BL.Core.Interface.IRecord radioOptions = doc.Root.GetRadioIdentityModelOptionRecord(VirtualRadioOptionsConstants.TopLevelName);
             String value = RadWideTransmitPowerLevelsBandSplitOverride_A41064_Lov.ID_NONE.Key;
             // Single band and dual band map the same band pairs in opposite directions: for
             // example primary UHF range 1 with secondary UHF range 2 gives UHFR1 on a single band
             // radio but UHFR2 on a dual band one. Unlisted pairs write none.
-            if ((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolDualBandEnable_A23986_FieldName) as BL.Core.Interface.IBoolField).Value == false) //single band
+            if ((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolDualBandEnable_A23986_FieldName) as BL.Core.Interface.IBoolField).Value == false) //single band
             {
                 if (
-                    ((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00571UHFRANGE1.Key
-                        && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key)
-                    || ((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_GA00342UHFR1HP.Key
-                        && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key))
+                    ((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00571UHFRANGE1.Key
+                        && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key)
+                    || ((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_GA00342UHFR1HP.Key
+                        && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key))
                 {
                     value = RadWideTransmitPowerLevelsBandSplitOverride_A41064_Lov.ID_UHFR1.Key;
                 }
-                else if (((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
-                           && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00575UHFRANGE1.Key)
-                         || ((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
-                           && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_GA00344UHFR1HP.Key))
+                else if (((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
+                           && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00575UHFRANGE1.Key)
+                         || ((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
+                           && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_GA00344UHFR1HP.Key))
                 {
                     value = RadWideTransmitPowerLevelsBandSplitOverride_A41064_Lov.ID_UHFR2.Key;
                 }
             }
             else
             {
-                if (((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00571UHFRANGE1.Key
-                    && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key)
-                    || ((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
-                        && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00575UHFRANGE1.Key)
+                if (((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00571UHFRANGE1.Key
+                    && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key)
+                    || ((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
+                        && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00575UHFRANGE1.Key)
                         )
                 {
                     value = RadWideTransmitPowerLevelsBandSplitOverride_A41064_Lov.ID_UHFR2.Key;
                 }
-                else if (((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_GA00342UHFR1HP.Key
-                           && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key)
-                   || ((tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
-                           && (tmp.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_GA00344UHFR1HP.Key))
+                else if (((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_GA00342UHFR1HP.Key
+                           && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_QA00576UHFRANGE2.Key)
+                   || ((radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolPrimaryBands_A23987_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolPrimaryBands_A23987_Lov.ID_QA00572UHFRANGE2.Key
+                           && (radioOptions.GetField(VirtualRadioOptionsConstants.RadInfoLabtoolSecondaryBands_A23988_FieldName) as BL.Core.Interface.IListField).Value == RadInfoLabtoolSecondaryBands_A23988_Lov.ID_GA00344UHFR1HP.Key))
                 {
                     value = RadWideTransmitPowerLevelsBandSplitOverride_A41064_Lov.ID_UHFR1.Key;
                 }
@@ -779,33 +779,33 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 for (int i = 0; i < 19; i++)
                 {
                     BL.Core.Interface.IRecord pLRecord = txPowerLevelsRecordSet[i];
-                    BL.Core.Interface.IRecord tmpR;
+                    BL.Core.Interface.IRecord sourceRecord;
                     if (i < 9)
                     {
-                        tmpR = txPowerLevelsbyFrequencyRangeRecordSet[i];
+                        sourceRecord = txPowerLevelsbyFrequencyRangeRecordSet[i];
                     }
                     else if (i == 9)
                     {
-                        tmpR = txPowerLevelsbyFrequencyRangeRecordSet[7];
+                        sourceRecord = txPowerLevelsbyFrequencyRangeRecordSet[7];
                     }
                     else
                     {
-                        tmpR = txPowerLevelsbyFrequencyRangeRecordSet[i - 1];
+                        sourceRecord = txPowerLevelsbyFrequencyRangeRecordSet[i - 1];
                     }
 
-                    (pLRecord.GetField(RadioWideConstants.RadWidePowerLevelBandFrequency_A41864_Id) as BL.Core.Interface.IListField).Value = (tmpR.GetField(RadioWideConstants.RadWidePowerLevelBandFrequency_A41063_Id) as BL.Core.Interface.IListField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWidePowerLevelBandFrequency_A41864_Id) as BL.Core.Interface.IListField).Value = (sourceRecord.GetField(RadioWideConstants.RadWidePowerLevelBandFrequency_A41063_Id) as BL.Core.Interface.IListField).Value;
 
 
                     (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsFrequencyRangeStartMHz_A41856_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(begins[i], false);
                     (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsFrequencyRangeEndMHz_A41857_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(ends[i], false);
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMinimumW_A41858_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMinimumW_A20038_Id) as BL.Core.Interface.IDecimalField).Value;
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelLowW_A41855_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelLowW_A8153_Id) as BL.Core.Interface.IDecimalField).Value;
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelHighW_A41854_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelHighW_A8152_Id) as BL.Core.Interface.IDecimalField).Value;
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMaximumW_A41859_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMaximumW_A20039_Id) as BL.Core.Interface.IDecimalField).Value;
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelMinimumW_A41863_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelMinimumW_A41173_Id) as BL.Core.Interface.IDecimalField).Value;
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelMinimumW_A41862_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelMinimumW_A41174_Id) as BL.Core.Interface.IDecimalField).Value;
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelLowW_A41861_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelLowW_A41175_Id) as BL.Core.Interface.IDecimalField).Value;
-                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelLowW_A41860_Id) as BL.Core.Interface.IDecimalField).Value = (tmpR.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelLowW_A41176_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMinimumW_A41858_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMinimumW_A20038_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelLowW_A41855_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelLowW_A8153_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelHighW_A41854_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelHighW_A8152_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMaximumW_A41859_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTxPowerLevelMaximumW_A20039_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelMinimumW_A41863_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelMinimumW_A41173_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelMinimumW_A41862_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelMinimumW_A41174_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelLowW_A41861_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsConvTxPowerLevelLowW_A41175_Id) as BL.Core.Interface.IDecimalField).Value;
+                    (pLRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelLowW_A41860_Id) as BL.Core.Interface.IDecimalField).Value = (sourceRecord.GetField(RadioWideConstants.RadWideTransmitPowerLevelsTrkTxPowerLevelLowW_A41176_Id) as BL.Core.Interface.IDecimalField).Value;
                 }
             }
         }

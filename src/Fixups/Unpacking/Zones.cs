@@ -38,10 +38,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
         private static void RefreshDynChannelName(IBLDocument doc)
         {
-            IRecord ms = doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioOptions");
+            IRecord radioOptions = doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioOptions");
             // Only radios whose VirtualRadioOptions model option record exists and reports dynamic
             // zone scan capability are changed; without that record nothing is touched.
-            if (ms != null && (ms.GetField("RadWideLabtoolDynamicZoneScanCapability_42749") as IBoolField).Value == true)
+            if (radioOptions != null && (radioOptions.GetField("RadWideLabtoolDynamicZoneScanCapability_42749") as IBoolField).Value == true)
             {
                 IRecSet zones = doc.Root.GetRecSetOfTopLevel("Zones");
                 if (zones != null)
