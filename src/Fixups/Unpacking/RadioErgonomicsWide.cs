@@ -130,21 +130,21 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 // Each position CPValue is parsed as an invariant-culture integer, so a
                 // non-numeric value throws. The single position holding 42 picks choice 0 or 1,
                 // all three at 38 picks choice 2, and any other layout leaves the field unchanged.
-                if (Convert.ToInt32(aPosition1Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 42 &&
-                   Convert.ToInt32(aPosition2Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 38 &&
-                   Convert.ToInt32(aPosition3Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 38)
+                if (Convert.ToInt32(aPosition1Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition1Feature_A19655_Lov.ID_TXLOWPOWER.Value &&
+                   Convert.ToInt32(aPosition2Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition2Feature_A19656_Lov.ID_BLANK.Value &&
+                   Convert.ToInt32(aPosition3Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition3Feature_A19657_Lov.ID_BLANK.Value)
                 {
                     advLogicalSwitch2.Value = advLogicalSwitch2.ValueChoiceMap.FindStringValueByCPValue(0);
                 }
-                else if (Convert.ToInt32(aPosition1Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 38 &&
-                   Convert.ToInt32(aPosition2Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 42 &&
-                   Convert.ToInt32(aPosition3Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 38)
+                else if (Convert.ToInt32(aPosition1Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition1Feature_A19655_Lov.ID_BLANK.Value &&
+                   Convert.ToInt32(aPosition2Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition2Feature_A19656_Lov.ID_TXLOWPOWER.Value &&
+                   Convert.ToInt32(aPosition3Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition3Feature_A19657_Lov.ID_BLANK.Value)
                 {
                     advLogicalSwitch2.Value = advLogicalSwitch2.ValueChoiceMap.FindStringValueByCPValue(1);
                 }
-                else if (Convert.ToInt32(aPosition1Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 38 &&
-                    Convert.ToInt32(aPosition2Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 38 &&
-                   Convert.ToInt32(aPosition3Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == 38)
+                else if (Convert.ToInt32(aPosition1Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition1Feature_A19655_Lov.ID_BLANK.Value &&
+                    Convert.ToInt32(aPosition2Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition2Feature_A19656_Lov.ID_BLANK.Value &&
+                   Convert.ToInt32(aPosition3Field.CPValue, System.Globalization.CultureInfo.InvariantCulture) == SwitchConventionalSwitchTablePosition3Feature_A19657_Lov.ID_BLANK.Value)
                 {
                     advLogicalSwitch2.Value = advLogicalSwitch2.ValueChoiceMap.FindStringValueByCPValue(2);
                 }
