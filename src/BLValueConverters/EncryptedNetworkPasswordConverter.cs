@@ -5,7 +5,7 @@ using BL.Core.Interface;
 using Pritatro.CommonCPS.Server.CommonLib.Utility;
 using Pritatro.CommonCPS.Common.CommonUtility;
 
-namespace ASTRO.RadioFeatures.CompileLogic.BLValueCfonverters
+namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
 {
     [BLValueConverter("ConfiguredNetworksList", "DataWideWiFiNetworkEncryptedNetworkPassword_42517", ProductFamily.None)]
     [BLValueConverter("WirelessModemConfigurationList", "DataWideEncryptedNetworkPassword_43361", ProductFamily.None)]
