@@ -34,7 +34,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                         dataGeneralDataTypeField.Value == DataProfGeneralDataProfileType_A21320_Lov.ID_CONVENTIONALBROADBAND.Key ||
                         dataGeneralDataTypeField.Value == DataProfGeneralDataProfileType_A21320_Lov.ID_TRUNKINGBROADBAND.Key)
                     {
-                        (dlField as IListField).CPValue = dlListField.ValueChoiceMap.FindCPValueByStringValue(DataProfBroadbandSource_A42858_Lov.ID_INTERNALLTEMODEM.Key);
+                        dlListField.CPValue = dlListField.ValueChoiceMap.FindCPValueByStringValue(DataProfBroadbandSource_A42858_Lov.ID_INTERNALLTEMODEM.Key);
                     }
                 }
 

@@ -81,7 +81,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             // UUID.
             foreach (IRecord rec in dstField.GetRecSetOfTopLevel("GlobalVoiceAnnouncement"))
             {
-                if (rec.UUID == ((IRecord)((IField)dstField).CPValue).UUID)
+                if (rec.UUID == ((IRecord)dstField.CPValue).UUID)
                 {
                     recFromTopLevel= rec;
                     break;

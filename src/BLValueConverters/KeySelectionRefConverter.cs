@@ -31,7 +31,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             var cpReferenceValue = field.CPValue as ReferenceValue;
             // The reset applies only when the codeplug version compares below R11.00.00; newer
             // codeplugs always go through the base unpack, whatever the resolve status.
-            if (cpReferenceValue != null && ((INode)dlField).Document.CodeplugVersion.CompareVersion("R11.00.00") < 0)
+            if (cpReferenceValue != null && dlField.Document.CodeplugVersion.CompareVersion("R11.00.00") < 0)
             {
                 // Unsupported, invalid and absent-from-codeplug references are handled alike,
                 // since none of them can be matched to a record.

@@ -104,7 +104,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             // is thrown.
             if(true == Int32.TryParse(dlField.CPValue.ToString(), out modelValue))
             {
-                double doubleValue = Math.Round((Math.Pow(10, ((double)modelValue / (double)10000))) / 1000, 2);
+                double doubleValue = Math.Round((Math.Pow(10, ((double)modelValue / 10000))) / 1000, 2);
                 (dlField as IDecimalField).Value = Convert.ToDecimal(doubleValue);
             }
         }

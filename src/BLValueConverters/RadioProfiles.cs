@@ -104,7 +104,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             //  CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029 is not set as "All"
             // (this should be a DL issue but we"ll mitigate this asymmetry (if restored to true, we will set CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029 back to "All")
 
-            IBoolField userSelectableBoolValue = ((dlField as IField).Parent as IRecord).GetField("CnvPerConventionalChannelOptionsUserSelectablePLMPL_A9606") as IBoolField;
+            IBoolField userSelectableBoolValue = (dlField.Parent as IRecord).GetField("CnvPerConventionalChannelOptionsUserSelectablePLMPL_A9606") as IBoolField;
 
             // When the bool sibling is absent the list field is left untouched, including skipping
             // the base unpack.
@@ -335,7 +335,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
         {
             IStrField refF = ConvertTo<IStrField>(dlField);
 
-            IIntegerField pr = (((refF.GetRecSetOfTopLevel("Display")[0]) as INodePath).GetField("PrefixIDTextSize_A22465") as IIntegerField);
+            IIntegerField pr = ((refF.GetRecSetOfTopLevel("Display")[0]).GetField("PrefixIDTextSize_A22465") as IIntegerField);
 
             string s = refF.Value;
             // The stored ID is padded with spaces to the display's prefix text size, e.g. "AB"

@@ -20,7 +20,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
     {
         public override void Pack(IField dlField)
         {
-            IRecSet contactRecSet = ((INodePath)dlField).GetRecSetOfTopLevel("Contact");
+            IRecSet contactRecSet = dlField.GetRecSetOfTopLevel("Contact");
             ReferenceValue value = new ReferenceValue();
             // With one or no contacts, the head becomes the prepended zero reference.
             if (contactRecSet.Count() > 1)
@@ -54,7 +54,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
     {
         public override void Pack(IField dlField)
         {
-            IRecSet contactRecSet = ((INodePath)dlField).GetRecSetOfTopLevel("Contact");
+            IRecSet contactRecSet = dlField.GetRecSetOfTopLevel("Contact");
             ReferenceValue value = new ReferenceValue();
             if (contactRecSet.Count() > 1)
             {
