@@ -52,11 +52,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                     System.Diagnostics.Trace.WriteLine("Something wrong for the unpacking DateTime..." + dlField.Name);
                 }
 
-                long timeInt = dateTimeInt;
                 string timeStr = const_NA;
-                if (timeInt > 0)
+                if (dateTimeInt > 0)
                 {
-                    timeStr = Utility.DateTimeConvert.longDateTime2String(timeInt);
+                    timeStr = Utility.DateTimeConvert.longDateTime2String(dateTimeInt);
                 }
                 strField.Value = timeStr;
             }

@@ -57,7 +57,6 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
     {
         public override void UnPack(IField dlField)
         {
-            IField fieldforConvert = dlField;
             IBLDocument bLDocument = dlField.Parent.Document;
 
             // Each registered field name ends in "1" and its source sibling has the same name
@@ -82,7 +81,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             // already had.
             if (srcField != null)
             {
-                fieldforConvert.SetFieldValue(srcField.GetFieldValue());
+                dlField.SetFieldValue(srcField.GetFieldValue());
             }
         }
     }
@@ -112,19 +111,17 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             {
                 if (userSelectableBoolValue.CPValue != null)
                 {
-                    IListField newListField = dlField as IListField;
-
                     // A true bool with an enhance value that is null or equal to ID_DISABLED is
                     // taken to mean "All", so the list is forced to ID_ALL before the base unpack
                     // maps it. Any other enhance value is kept as it is.
                     if ((bool)userSelectableBoolValue.CPValue)
                     {
                         bool setToAll = true;
-                        if (newListField.CPValue != null)
+                        if (dlListField.CPValue != null)
                         {
                             // Convert.ToInt16 throws if the stored value does not fit in 16 bits
                             // or cannot be parsed.
-                            Int16 newFlagValue = Convert.ToInt16(newListField.CPValue, CultureInfo.InvariantCulture);
+                            Int16 newFlagValue = Convert.ToInt16(dlListField.CPValue, CultureInfo.InvariantCulture);
                             int? disableValue = CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029_Lov.ID_DISABLED.Value;
                             if (newFlagValue != disableValue)
                             {
@@ -135,7 +132,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                         // set it to All if it is not set as others
                         if (setToAll)
                         {
-                            newListField.CPValue = dlListField.ValueChoiceMap.FindCPValueByStringValue(CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029_Lov.ID_ALL.Key);
+                            dlListField.CPValue = dlListField.ValueChoiceMap.FindCPValueByStringValue(CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029_Lov.ID_ALL.Key);
                         }
 
                     }
