@@ -99,12 +99,12 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
         // becomes 10^4 mW, which is 10.00 W after rounding to two places.
         public override void UnPack(IField dlField)
         {
-            int modelValue = 0;
+            int radioValue = 0;
             // If the radio value is not an integer, the model value is left as it was and nothing
             // is thrown.
-            if(true == Int32.TryParse(dlField.CPValue.ToString(), out modelValue))
+            if(true == Int32.TryParse(dlField.CPValue.ToString(), out radioValue))
             {
-                double doubleValue = Math.Round((Math.Pow(10, ((double)modelValue / 10000))) / 1000, 2);
+                double doubleValue = Math.Round((Math.Pow(10, ((double)radioValue / 10000))) / 1000, 2);
                 (dlField as IDecimalField).Value = Convert.ToDecimal(doubleValue);
             }
         }
@@ -114,8 +114,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
         // cast.
         public override void Pack(IField dlField)
         {
-            double cpValue = Convert.ToDouble(this.ConvertTo<IDecimalField>(dlField).Value);
-            dlField.CPValue = (int)(Math.Round(10000 * Math.Log10(cpValue * 1000)));
+            double watts = Convert.ToDouble(this.ConvertTo<IDecimalField>(dlField).Value);
+            dlField.CPValue = (int)(Math.Round(10000 * Math.Log10(watts * 1000)));
         }
     }
 }

@@ -330,27 +330,27 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
     {
         public override void Pack(IField dlField)
         {
-            IStrField refF = ConvertTo<IStrField>(dlField);
+            IStrField strField = ConvertTo<IStrField>(dlField);
 
-            IIntegerField pr = ((refF.GetRecSetOfTopLevel("Display")[0]).GetField("PrefixIDTextSize_A22465") as IIntegerField);
+            IIntegerField pr = ((strField.GetRecSetOfTopLevel("Display")[0]).GetField("PrefixIDTextSize_A22465") as IIntegerField);
 
-            string s = refF.Value;
+            string s = strField.Value;
             // The stored ID is padded with spaces to the display's prefix text size, e.g. "AB"
             // with size 5 becomes "AB   ". Values already at or above that length are stored
             // unchanged, not cut.
-            if (refF.Value.Length < pr.Value)
+            if (strField.Value.Length < pr.Value)
             {
-                s = refF.Value.PadRight(pr.Value, ' ');
+                s = strField.Value.PadRight(pr.Value, ' ');
             }
-            refF.CPValue = s;
+            strField.CPValue = s;
         }
 
         public override void UnPack(IField dlField)
         {
-            IStrField refF = ConvertTo<IStrField>(dlField);
+            IStrField strField = ConvertTo<IStrField>(dlField);
             // Trailing spaces are stripped on unpack to undo the padding, so an ID that really
             // ended in spaces loses them too.
-            refF.Value = (refF.CPValue as string).TrimEnd();
+            strField.Value = (strField.CPValue as string).TrimEnd();
         }
 
     }

@@ -23,12 +23,12 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             IRecord record = dlField.Parent as IRecord;
 			// This is the index of the last record in the set. The first record and the last one
 			// both get the prepended zero reference instead of a next record.
-			int totalRecords = ((IRecSet)record.Parent).Count() - 1;
+			int lastRecordNum = ((IRecSet)record.Parent).Count() - 1;
 			int curRecordNum = record.RecNum;
 
             // Record 0 and the last record point to nothing. Every other record points to the
             // record one index after it.
-            if (curRecordNum == 0 || curRecordNum == totalRecords)
+            if (curRecordNum == 0 || curRecordNum == lastRecordNum)
             {
                 value.IsPrependValue = true;
                 value.ReferenceIndex = 0;
