@@ -36,20 +36,20 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
         {
             IIntegerField field = this.ConvertTo<IIntegerField>(dlField);
 
-            IIntegerField iField1 = dlField.GetSibling( "UclAstro25Trk_WACNID_A00011") as IIntegerField;
-            IIntegerField iField2 = dlField.GetSibling("UclAstro25Trk_HomeSystemID_A00012") as IIntegerField;
+            IIntegerField wacnIDField = dlField.GetSibling( "UclAstro25Trk_WACNID_A00011") as IIntegerField;
+            IIntegerField systemIDField = dlField.GetSibling("UclAstro25Trk_HomeSystemID_A00012") as IIntegerField;
 
             // Note that if only one CPValue is null, Convert.ToInt32 turns it into 0. For example,
             // WACN null and system 5 still goes to the else branch and unpacks a WACN of 0.
-            if ((iField1.CPValue == null && iField2.CPValue == null) ||
-                (System.Convert.ToInt32(iField1.CPValue, CultureInfo.InvariantCulture) == 0 && System.Convert.ToInt32(iField2.CPValue, CultureInfo.InvariantCulture) == 0))
+            if ((wacnIDField.CPValue == null && systemIDField.CPValue == null) ||
+                (System.Convert.ToInt32(wacnIDField.CPValue, CultureInfo.InvariantCulture) == 0 && System.Convert.ToInt32(systemIDField.CPValue, CultureInfo.InvariantCulture) == 0))
             {
                 field.Value = field.Default;
 
             }
             else
             {
-                field.Value = System.Convert.ToInt32(iField1.CPValue, CultureInfo.InvariantCulture);
+                field.Value = System.Convert.ToInt32(wacnIDField.CPValue, CultureInfo.InvariantCulture);
             }
 
         }
@@ -82,20 +82,20 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
         {
             IIntegerField field = this.ConvertTo<IIntegerField>(dlField);
 
-            IIntegerField iField1 = dlField.GetSibling("UclAstro25Trk_WACNID_A00011") as IIntegerField;
-            IIntegerField iField2 = dlField.GetSibling("UclAstro25Trk_HomeSystemID_A00012") as IIntegerField;
+            IIntegerField wacnIDField = dlField.GetSibling("UclAstro25Trk_WACNID_A00011") as IIntegerField;
+            IIntegerField systemIDField = dlField.GetSibling("UclAstro25Trk_HomeSystemID_A00012") as IIntegerField;
 
             // Both IDs must be unset or zero for the default. For example, WACN 7 and system 0
             // still unpacks 0 as the customized home system ID.
-            if ((iField1.CPValue == null && iField2.CPValue == null) ||
-                (System.Convert.ToInt32(iField1.CPValue, CultureInfo.InvariantCulture) == 0 && System.Convert.ToInt32(iField2.CPValue, CultureInfo.InvariantCulture) == 0))
+            if ((wacnIDField.CPValue == null && systemIDField.CPValue == null) ||
+                (System.Convert.ToInt32(wacnIDField.CPValue, CultureInfo.InvariantCulture) == 0 && System.Convert.ToInt32(systemIDField.CPValue, CultureInfo.InvariantCulture) == 0))
             {
                 field.Value = field.Default;
 
             }
             else
             {
-                field.Value = System.Convert.ToInt32(iField2.CPValue, CultureInfo.InvariantCulture);
+                field.Value = System.Convert.ToInt32(systemIDField.CPValue, CultureInfo.InvariantCulture);
             }
         }
     }

@@ -20,8 +20,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
         public override void UnPack(IField dlField)
         {
             IRefField field = ConvertTo<IRefField>(dlField);
-            short srec = Convert.ToInt16(((field.GetSibling("ZnChanCfgChannelsChannelType_A22241") as IListField).CPValue), CultureInfo.InvariantCulture);
-            if (srec == Consts.ZnChanCfgChannelsChannelType_A22241_Lov.ID_TRK.Value)
+            short channelType = Convert.ToInt16(((field.GetSibling("ZnChanCfgChannelsChannelType_A22241") as IListField).CPValue), CultureInfo.InvariantCulture);
+            if (channelType == Consts.ZnChanCfgChannelsChannelType_A22241_Lov.ID_TRK.Value)
             {
                 // Marking the value resolved keeps the disabled choice from being reported as an
                 // unresolved reference.

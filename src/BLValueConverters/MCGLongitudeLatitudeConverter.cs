@@ -12,12 +12,12 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
     {
         public override void UnPack(IField dlField)
         {
-            int myInt = 0;
-            if (Int32.TryParse(dlField.CPValue.ToString(), out myInt))
+            int cpValue = 0;
+            if (Int32.TryParse(dlField.CPValue.ToString(), out cpValue))
             {
                 // Stored degrees are scaled by 10^7, e.g. 473012345 becomes 47.3012345; an
                 // unparsable value leaves the field unchanged.
-                double plainValue = Math.Round((double)myInt, 7) / 10000000.0;
+                double plainValue = Math.Round((double)cpValue, 7) / 10000000.0;
                 (dlField as IDecimalField).Value = Convert.ToDecimal(plainValue);
             }
         }

@@ -332,15 +332,15 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
         {
             IStrField strField = ConvertTo<IStrField>(dlField);
 
-            IIntegerField pr = ((strField.GetRecSetOfTopLevel("Display")[0]).GetField("PrefixIDTextSize_A22465") as IIntegerField);
+            IIntegerField prefixTextSizeField = ((strField.GetRecSetOfTopLevel("Display")[0]).GetField("PrefixIDTextSize_A22465") as IIntegerField);
 
             string s = strField.Value;
             // The stored ID is padded with spaces to the display's prefix text size, e.g. "AB"
             // with size 5 becomes "AB   ". Values already at or above that length are stored
             // unchanged, not cut.
-            if (strField.Value.Length < pr.Value)
+            if (strField.Value.Length < prefixTextSizeField.Value)
             {
-                s = strField.Value.PadRight(pr.Value, ' ');
+                s = strField.Value.PadRight(prefixTextSizeField.Value, ' ');
             }
             strField.CPValue = s;
         }

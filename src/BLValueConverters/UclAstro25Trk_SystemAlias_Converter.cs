@@ -57,12 +57,12 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                     continue;
                 }
 
-                IIntegerField wACnIDField = uclHNERecord.GetField("TrkSysGeneralHomeWACNID_A8205") as IIntegerField;
+                IIntegerField homeWacnIDField = uclHNERecord.GetField("TrkSysGeneralHomeWACNID_A8205") as IIntegerField;
                 IIntegerField sysIDField = uclHNERecord.GetField("TrkSysGeneralSystemID_A9239") as IIntegerField;
 
                 // Equals compares the boxed values, so the radio values and the model values must
                 // be the same numeric type to match; a null ID matches only a null ID.
-                if (object.Equals(wacnIDField.CPValue, wACnIDField.CPValue) &&
+                if (object.Equals(wacnIDField.CPValue, homeWacnIDField.CPValue) &&
                     object.Equals(systemIDField.CPValue, sysIDField.CPValue))
                 {
                     uclTrkSystemAliasField.Value = dlRecord.UUID;

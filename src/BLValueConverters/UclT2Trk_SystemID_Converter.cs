@@ -26,8 +26,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                 // If the chosen system references no equipment, CPValue is left unchanged.
                 if (null != hNEField.SelRecord)
                 {
-                    IIntegerField hrIDField = hNEField.SelRecord.GetField("TrkSysGeneralSystemID_A9239") as IIntegerField;
-                    dlModel.CPValue = hrIDField.Value;
+                    IIntegerField systemIDField = hNEField.SelRecord.GetField("TrkSysGeneralSystemID_A9239") as IIntegerField;
+                    dlModel.CPValue = systemIDField.Value;
                 }
             }
             else if (true == trkSysField.IsValuePrepend)
