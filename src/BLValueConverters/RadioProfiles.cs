@@ -57,7 +57,6 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
     {
         public override void UnPack(IField dlField)
         {
-            IField fieldforConvert = dlField;
             IBLDocument bLDocument = dlField.Parent.Document;
 
             // Each registered field name ends in "1" and its source sibling has the same name
@@ -82,7 +81,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             // already had.
             if (srcField != null)
             {
-                fieldforConvert.SetFieldValue(srcField.GetFieldValue());
+                dlField.SetFieldValue(srcField.GetFieldValue());
             }
         }
     }
@@ -104,7 +103,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             //  CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029 is not set as "All"
             // (this should be a DL issue but we"ll mitigate this asymmetry (if restored to true, we will set CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029 back to "All")
 
-            IBoolField userSelectableBoolValue = ((dlField as IField).Parent as IRecord).GetField("CnvPerConventionalChannelOptionsUserSelectablePLMPL_A9606") as IBoolField;
+            IBoolField userSelectableBoolValue = (dlField.Parent as IRecord).GetField("CnvPerConventionalChannelOptionsUserSelectablePLMPL_A9606") as IBoolField;
 
             // When the bool sibling is absent the list field is left untouched, including skipping
             // the base unpack.
@@ -112,19 +111,17 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
             {
                 if (userSelectableBoolValue.CPValue != null)
                 {
-                    IListField newListField = dlField as IListField;
-
                     // A true bool with an enhance value that is null or equal to ID_DISABLED is
                     // taken to mean "All", so the list is forced to ID_ALL before the base unpack
                     // maps it. Any other enhance value is kept as it is.
                     if ((bool)userSelectableBoolValue.CPValue)
                     {
                         bool setToAll = true;
-                        if (newListField.CPValue != null)
+                        if (dlListField.CPValue != null)
                         {
                             // Convert.ToInt16 throws if the stored value does not fit in 16 bits
                             // or cannot be parsed.
-                            Int16 newFlagValue = Convert.ToInt16(newListField.CPValue, CultureInfo.InvariantCulture);
+                            Int16 newFlagValue = Convert.ToInt16(dlListField.CPValue, CultureInfo.InvariantCulture);
                             int? disableValue = CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029_Lov.ID_DISABLED.Value;
                             if (newFlagValue != disableValue)
                             {
@@ -135,7 +132,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
                         // set it to All if it is not set as others
                         if (setToAll)
                         {
-                            newListField.CPValue = dlListField.ValueChoiceMap.FindCPValueByStringValue(CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029_Lov.ID_ALL.Key);
+                            dlListField.CPValue = dlListField.ValueChoiceMap.FindCPValueByStringValue(CnvPerConventionalChannelOptionsUserSelectablePLMPLEnhance_43029_Lov.ID_ALL.Key);
                         }
 
                     }
@@ -333,27 +330,27 @@ namespace ASTRO.RadioFeatures.CompileLogic.BLValueConverters
     {
         public override void Pack(IField dlField)
         {
-            IStrField refF = ConvertTo<IStrField>(dlField);
+            IStrField strField = ConvertTo<IStrField>(dlField);
 
-            IIntegerField pr = (((refF.GetRecSetOfTopLevel("Display")[0]) as INodePath).GetField("PrefixIDTextSize_A22465") as IIntegerField);
+            IIntegerField prefixTextSizeField = ((strField.GetRecSetOfTopLevel("Display")[0]).GetField("PrefixIDTextSize_A22465") as IIntegerField);
 
-            string s = refF.Value;
+            string s = strField.Value;
             // The stored ID is padded with spaces to the display's prefix text size, e.g. "AB"
             // with size 5 becomes "AB   ". Values already at or above that length are stored
             // unchanged, not cut.
-            if (refF.Value.Length < pr.Value)
+            if (strField.Value.Length < prefixTextSizeField.Value)
             {
-                s = refF.Value.PadRight(pr.Value, ' ');
+                s = strField.Value.PadRight(prefixTextSizeField.Value, ' ');
             }
-            refF.CPValue = s;
+            strField.CPValue = s;
         }
 
         public override void UnPack(IField dlField)
         {
-            IStrField refF = ConvertTo<IStrField>(dlField);
+            IStrField strField = ConvertTo<IStrField>(dlField);
             // Trailing spaces are stripped on unpack to undo the padding, so an ID that really
             // ended in spaces loses them too.
-            refF.Value = (refF.CPValue as string).TrimEnd();
+            strField.Value = (strField.CPValue as string).TrimEnd();
         }
 
     }
