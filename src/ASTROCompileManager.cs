@@ -162,7 +162,7 @@ namespace ASTRO.RadioFeatures.CompileLogic {
         {
             using (Helper.AddToMinRecordVisitor visitor = new Helper.AddToMinRecordVisitor())
             {
-                (doc.Root as INode).Accept(visitor);
+                doc.Root.Accept(visitor);
             }
         }
     }
@@ -228,9 +228,9 @@ namespace ASTRO.RadioFeatures.CompileLogic {
     private Dictionary<int, PartitionType> map = new Dictionary<int, PartitionType>{
             
 
-        {(int)208,  PartitionType.SECURE},
-        {(int)210,  PartitionType.CLEAR},
-        {(int)212, PartitionType.NWK_CONFIG},
+        {208,  PartitionType.SECURE},
+        {210,  PartitionType.CLEAR},
+        {212, PartitionType.NWK_CONFIG},
 
     };
     private const string _constNamespacePrefix = "ASTRO.RadioFeatures.CompileLogic.Consts.";

@@ -12,9 +12,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Classifier
             // Records use their own name, list entries use their parent's name; both drop the
             // trailing index. Any other container type throws.
             if (cpItem is BL.Compile.Interface.ICPRecord)
-                return CompileUtility.RemoveLastIndex(((cpItem as ICPRecord) as ICPElement).Name);
+                return CompileUtility.RemoveLastIndex((cpItem as ICPRecord).Name);
             else if (cpItem is ICPListEntry)
-                return CompileUtility.RemoveLastIndex(((cpItem as ICPListEntry) as ICPElement).Parent.Name);
+                return CompileUtility.RemoveLastIndex((cpItem as ICPListEntry).Parent.Name);
             else
             {
                 throw new Exception("incorrect type..");                

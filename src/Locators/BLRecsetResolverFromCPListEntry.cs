@@ -177,7 +177,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                             IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
                             // The system value's string form is the key for the offset maps.
                             // Records that reference the same system must produce the same string.
-                            trkSystem = ((object)record["TrkPerGeneralSystem_A9237"].CPValue).ToString();
+                            trkSystem = record["TrkPerGeneralSystem_A9237"].CPValue.ToString();
                             descriptorList.Add(new BLRecordDescriptor() { Recset = tgtRecset, Index = cpLstEntry.Index });
                             found = true;
                             break;

@@ -52,7 +52,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             // are placed after them. The offset is the number of ASTRO 25 systems: with 3 of them,
             // the first Type II system lands at CP index 3. ASTRO 25 resolvers use offset 0, so
             // the two must stay consistent.
-            int CPIndexOffset = ((INodePath)blRec.Document.Root).GetRecSetOfTopLevel("ASTRO25TrunkingSystem").Count();
+            int CPIndexOffset = blRec.Document.Root.GetRecSetOfTopLevel("ASTRO25TrunkingSystem").Count();
             List<CPRecordDescriptor> descriptors = CPRecordResolverUtility.FindMappedCPStructureForBLRecord_PolySet(blRec, cpDoc,
                 new string[1] { "TRK_SYS_CDA" },
                 CPIndexOffset);
@@ -89,7 +89,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
         public static List<CPRecordDescriptor> FindMappedCPStructureForBLRecord_TypeIIFNE(IRecord blRec, ICPDocument cpDoc)
         {
             // The set name is hardcoded, and the index offset is based on the size of the ASTRO25TrunkingSystem set.
-            int CPIndexOffset = ((INodePath)blRec.Document.Root).GetRecSetOfTopLevel("ASTRO25TrunkingSystem").Count();
+            int CPIndexOffset = blRec.Document.Root.GetRecSetOfTopLevel("ASTRO25TrunkingSystem").Count();
             // The offset and the set name must describe the same ordering as
             // FindMappedCPStructureForBLRecord_TypeIITrkSys, or the FNE data would land on a
             // different system's CP record.
@@ -421,7 +421,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                 name = UCLBlockNameMap.UCLIDList_CPAPP[CPRecordResolverUtility.IndexOf(blUidType, UCLBlockNameMap.UCLIDList_BL)];
             }
 
-            ICPBlockType blockType = cpDoc[name] as ICPBlockType;
+            ICPBlockType blockType = cpDoc[name];
             // The ID list shares the record index of its owning contact. Each ID record becomes a
             // list entry numbered by its RecNum within that record.
             descList.Add(new CPRecordDescriptor() { BlockType = blockType, RecIndex = desc.RecIndex, IsListEntry = true, EntryIndex = blRec.RecNum });
@@ -484,8 +484,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
         {
             List<CPRecordDescriptor> descriptors = new List<CPRecordDescriptor>();
 
-            ICPBlockType paListBT = cpDoc["PA_LST_ALS_LIST"] as ICPBlockType;
-            ICPBlockType persAcctListBT = cpDoc["PERS_ACCOUNT_ALERT_LST_ALS_LIST"] as ICPBlockType;
+            ICPBlockType paListBT = cpDoc["PA_LST_ALS_LIST"];
+            ICPBlockType persAcctListBT = cpDoc["PERS_ACCOUNT_ALERT_LST_ALS_LIST"];
             // Each personnel accountability record has its own PA_LST_ALS_LIST record at its
             // RecNum. Its alias text is entry RecNum within record 0 of the alert list block.
             descriptors.Add(new CPRecordDescriptor() { BlockType = paListBT, RecIndex = blRec.RecNum });

@@ -279,7 +279,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                 {
                     foreach (var nullableHotList in refFld_HotItems)
                     {
-                        if (PolySetArray.HotListItemArray.Contains((nullableHotList as INode).RecSet.Name))
+                        if (PolySetArray.HotListItemArray.Contains(nullableHotList.RecSet.Name))
                             return true;
                     }
                 }
