@@ -429,7 +429,6 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             List<BLRecordDescriptor> descriptorList = new List<BLRecordDescriptor>();
 
             string blockName = CompileUtility.RemoveLastIndex(cpLstEntry.Parent.Name);
-            string cpField_refChanPer = string.Empty;
             bool foundArec = false;
             foreach (ICPRecord cpRecord in cpDoc["CNV_PER_CDA"])
             {
@@ -475,7 +474,6 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             List<BLRecordDescriptor> descriptorList = new List<BLRecordDescriptor>();
 
             string blockName = CompileUtility.RemoveLastIndex(subRecord.Name);
-            string cpField_refChanPer = string.Empty;
 
             // A zone record's index equals its position among the top-level Zones, and the entry
             // index is the channel position in that zone.

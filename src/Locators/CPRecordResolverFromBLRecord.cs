@@ -270,20 +270,19 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
         public static List<CPRecordDescriptor> FindMappedCPStructureForBLRecord_Channel(IRecord blRec, ICPDocument cpDoc)
         {
             List<CPRecordDescriptor> descriptors = new List<CPRecordDescriptor>();
-            IRecord per = blRec;
             // The channel's grandparent is passed as the owning record. All three lists use offset
             // 0, so placement depends only on that owner.
-            IRecord refRec = per.Parent.Parent as IRecord;
+            IRecord refRec = blRec.Parent.Parent as IRecord;
             // Descriptors are added in the order front display text, assignment, then top display
             // text.
-            descriptors.AddRange(CPRecordResolverUtility.FindMappedCPStructureForBLRecord_Embedded_PolySet(per, cpDoc,
+            descriptors.AddRange(CPRecordResolverUtility.FindMappedCPStructureForBLRecord_Embedded_PolySet(blRec, cpDoc,
                                  "ZN_CHAN_PER_ASGN_FRONT_DISPLAY_TXT_LIST", 0, refRec)
                                  );
-            descriptors.AddRange(CPRecordResolverUtility.FindMappedCPStructureForBLRecord_Embedded_PolySet(per, cpDoc,
+            descriptors.AddRange(CPRecordResolverUtility.FindMappedCPStructureForBLRecord_Embedded_PolySet(blRec, cpDoc,
                                  "ZN_CHAN_PER_ASGN_LIST",
                                  0, refRec)
                                  );
-            descriptors.AddRange(CPRecordResolverUtility.FindMappedCPStructureForBLRecord_Embedded_PolySet(per, cpDoc,
+            descriptors.AddRange(CPRecordResolverUtility.FindMappedCPStructureForBLRecord_Embedded_PolySet(blRec, cpDoc,
                                  "ZN_CHAN_PER_ASGN_TOP_DISPLAY_TXT_LIST",
                                  0, refRec)
                                  );
