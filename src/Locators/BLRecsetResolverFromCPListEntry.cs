@@ -539,7 +539,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             List<BLRecordDescriptor> descriptorList = new List<BLRecordDescriptor>();
 
             string blockName = CompileUtility.RemoveLastIndex(signallingEntry.Parent.Name);
-            int parentIndex = -1;
+            int parentIndex = CPRecordResolverUtility.NOT_FOUND;
             // Finds which master-list contact references this signalling record, matched by both
             // item type and id. Its index selects the Contact recset.
             foreach (ICPRecord cpRec in doc["UCL_CONTACT_MASTER_LIST Layout"])
@@ -555,14 +555,14 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                     }
                 }
 
-                if (parentIndex != -1)
+                if (parentIndex != CPRecordResolverUtility.NOT_FOUND)
                 {
                     break;
                 }
             }
 
             // A signalling record that no contact references cannot be placed, so it throws.
-            if (parentIndex == -1)
+            if (parentIndex == CPRecordResolverUtility.NOT_FOUND)
             {
                 throw new Exception("something wrong in PBA.");
             }
