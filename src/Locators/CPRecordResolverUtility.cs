@@ -262,9 +262,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
 
 
         #region UCL related
-        public static bool IsReferredByHostList(IRecord rec)
+        public static bool IsReferredByHotList(IRecord rec)
         {
-            // A contact counts as host-list referred only when a list item referring to it is
+            // A contact counts as hot-list referred only when a list item referring to it is
             // itself referenced from one of the hot list sets.
             IList<IRefField> allRefFlds = rec.ListAllReferFieldsInSet("UnifiedCallListItem"); //All the Refs from the HostList
             if (!allRefFlds.Any())
@@ -291,7 +291,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
         {
 
             ICPBlockType blockType = null;
-            if (IsReferredByHostList(blRec)) 
+            if (IsReferredByHotList(blRec)) 
             {
                 blockType = cpDoc["CPS_PART_UCL_CONTACT_MASTER_LIST Layout"];   //With CPS_PART prefix
             }
