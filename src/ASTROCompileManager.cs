@@ -169,8 +169,8 @@ namespace ASTRO.RadioFeatures.CompileLogic {
 
     public override bool IsSupportedCPVersionForDecompile(ProductFamily productFamily, string CPVersion, ICallbackService service) 
     {
-        string minVersion = service.GetLatestSupportedVersion(productFamily); 
-        int cmpResult = GlobalUtility.CompareVersion(CPVersion, minVersion);
+        string latestVersion = service.GetLatestSupportedVersion(productFamily); 
+        int cmpResult = GlobalUtility.CompareVersion(CPVersion, latestVersion);
         if (cmpResult <= 0)
         {
             return true;

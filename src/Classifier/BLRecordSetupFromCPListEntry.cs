@@ -21,10 +21,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Classifier
             if (trkPerTg != null && trkFNETg != null)
             {
                 // The field may be absent or not a reference field, in which case no link is made.
-                IRefField trkSysFNEField = trkPerTg.GetField("TrkPerTalkgroup_42163") as IRefField;
-                if (trkSysFNEField != null)
+                IRefField trkPerTgRefField = trkPerTg.GetField("TrkPerTalkgroup_42163") as IRefField;
+                if (trkPerTgRefField != null)
                 {
-                    CompileUtility.SetupCompileReference(trkSysFNEField, trkFNETg);
+                    CompileUtility.SetupCompileReference(trkPerTgRefField, trkFNETg);
                 }
             }
         }

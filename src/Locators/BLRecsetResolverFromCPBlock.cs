@@ -75,11 +75,11 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators {
             // Finds the personality record whose list item ID equals this record's item ID and
             // reuses the BL record it already maps to. This depends on the personality records
             // being resolved first. When none match, an empty list is returned.
-            foreach (ICPRecord secEmbeddedRec in cpDoc["TRK_PER_CDA"])
+            foreach (ICPRecord trkPerCpRec in cpDoc["TRK_PER_CDA"])
             {
-                if (((IshItemName)secEmbeddedRec[fieldName].CPValue).Id == cpRec.IshItem.Id)
+                if (((IshItemName)trkPerCpRec[fieldName].CPValue).Id == cpRec.IshItem.Id)
                 {
-                    foreach (IRecord perRec in secEmbeddedRec.MappedBLRecords)
+                    foreach (IRecord perRec in trkPerCpRec.MappedBLRecords)
                     {
                         // Only the first mapped record under one of the two personality record
                         // sets is taken; the outer loop then stops as well.

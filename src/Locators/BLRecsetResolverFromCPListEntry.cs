@@ -79,8 +79,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                         int templateIndex = CPRecordResolverUtility.IndexOf(blRec.Parent.Name, PolySetArray.TrunkingFNE);
                         if (templateIndex >= 0)
                         {
-                            string tgTargetName = PolySetArray.TrunkingFNESiteAlias[templateIndex];
-                            IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
+                            string targetName = PolySetArray.TrunkingFNESiteAlias[templateIndex];
+                            IRecSet tgtRecset = blRec.GetChild(targetName) as IRecSet;
                             descriptorList.Add(new BLRecordDescriptor() { Recset = tgtRecset, Index = cpLstEntry.Index });
                             found = true;
                             break;
@@ -118,8 +118,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                         int templateIndex = CPRecordResolverUtility.IndexOf(blRec.Parent.Name, PolySetArray.TrunkingPersonality);
                         if (templateIndex >= 0)
                         {
-                            string tgTargetName = PolySetArray.TrunkingPerPrefSite[templateIndex];
-                            IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
+                            string targetName = PolySetArray.TrunkingPerPrefSite[templateIndex];
+                            IRecSet tgtRecset = blRec.GetChild(targetName) as IRecSet;
                             descriptorList.Add(new BLRecordDescriptor() { Recset = tgtRecset, Index = cpLstEntry.Index });
                             found = true;
                             break;
@@ -296,11 +296,11 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
 
                     // Offsets for other trunking systems pass through unchanged. Only the system
                     // this record references advances.
-                    foreach (string name_2 in prevRecTrkSysTgStarts.Keys)
+                    foreach (string trkSysCPValue in prevRecTrkSysTgStarts.Keys)
                     {
-                        if (name_2 != currentRefTrkSysCPValue && !currentTrkSys_TgStartPos.ContainsKey(name_2))
+                        if (trkSysCPValue != currentRefTrkSysCPValue && !currentTrkSys_TgStartPos.ContainsKey(trkSysCPValue))
                         {
-                            currentTrkSys_TgStartPos.Add(name_2, prevRecTrkSysTgStarts[name_2]);
+                            currentTrkSys_TgStartPos.Add(trkSysCPValue, prevRecTrkSysTgStarts[trkSysCPValue]);
                         }
                     }
                 }
@@ -354,8 +354,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                         int templateIndex = CPRecordResolverUtility.IndexOf(blRec.Parent.Name, PolySetArray.TrunkingFNE);
                         if (templateIndex >= 0)
                         {
-                            string tgTargetName = PolySetArray.TrunkingFNEMsgAlias[templateIndex];
-                            IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
+                            string targetName = PolySetArray.TrunkingFNEMsgAlias[templateIndex];
+                            IRecSet tgtRecset = blRec.GetChild(targetName) as IRecSet;
                             // This descriptor carries a path rather than a recset object.
                             descriptorList.Add(new BLRecordDescriptor() { RecsetPath = tgtRecset.FullName, Index = cpLstEntry.Index });
                             found = true;

@@ -277,9 +277,9 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                 PolySetArray.HotListItemArray.ToList().ForEach(s => { refFld_HotItems.AddRange(uclItem.ListAllReferFieldsInSet(s)); });
                 if (refFld_HotItems.Any())//HotLists contains the Hosts
                 {
-                    foreach (var nullableHotList in refFld_HotItems)
+                    foreach (var hotItemRefFld in refFld_HotItems)
                     {
-                        if (PolySetArray.HotListItemArray.Contains(nullableHotList.RecSet.Name))
+                        if (PolySetArray.HotListItemArray.Contains(hotItemRefFld.RecSet.Name))
                             return true;
                     }
                 }
@@ -309,7 +309,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
         public static Dictionary<IRecord, CPRecordDescriptor> BuildUpMapForUCLContact(IRecSet Contacts, ICPDocument cpDoc)
         {
             Dictionary<IRecord, CPRecordDescriptor> ret = new Dictionary<IRecord, CPRecordDescriptor>();
-            int index = 0, partisionIndex = 0;
+            int cpsPartIndex = 0, masterListIndex = 0;
 
             foreach (IRecord blRec in Contacts)
             {
@@ -319,7 +319,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                     ret[blRec] = new CPRecordDescriptor()
                     {
                         BlockType = blkType,
-                        RecIndex = partisionIndex++,
+                        RecIndex = masterListIndex++,
                         IsListEntry = false,
                         EntryIndex = CPRecordResolverUtility.NOT_FOUND,
                     };
@@ -330,7 +330,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                     ret[blRec] = new CPRecordDescriptor()
                     {
                         BlockType = blkType,
-                        RecIndex = index++,
+                        RecIndex = cpsPartIndex++,
                         IsListEntry = false,
                         EntryIndex = CPRecordResolverUtility.NOT_FOUND,
                     };
