@@ -162,15 +162,15 @@ namespace ASTRO.RadioFeatures.CompileLogic {
         {
             using (Helper.AddToMinRecordVisitor visitor = new Helper.AddToMinRecordVisitor())
             {
-                (doc.Root as INode).Accept(visitor);
+                doc.Root.Accept(visitor);
             }
         }
     }
 
     public override bool IsSupportedCPVersionForDecompile(ProductFamily productFamily, string CPVersion, ICallbackService service) 
     {
-        string minVersion = service.GetLatestSupportedVersion(productFamily); 
-        int cmpResult = GlobalUtility.CompareVersion(CPVersion, minVersion);
+        string latestVersion = service.GetLatestSupportedVersion(productFamily); 
+        int cmpResult = GlobalUtility.CompareVersion(CPVersion, latestVersion);
         if (cmpResult <= 0)
         {
             return true;
@@ -228,9 +228,9 @@ namespace ASTRO.RadioFeatures.CompileLogic {
     private Dictionary<int, PartitionType> map = new Dictionary<int, PartitionType>{
             
 
-        {(int)208,  PartitionType.SECURE},
-        {(int)210,  PartitionType.CLEAR},
-        {(int)212, PartitionType.NWK_CONFIG},
+        {208,  PartitionType.SECURE},
+        {210,  PartitionType.CLEAR},
+        {212, PartitionType.NWK_CONFIG},
 
     };
     private const string _constNamespacePrefix = "ASTRO.RadioFeatures.CompileLogic.Consts.";

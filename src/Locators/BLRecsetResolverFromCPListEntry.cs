@@ -79,8 +79,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                         int templateIndex = CPRecordResolverUtility.IndexOf(blRec.Parent.Name, PolySetArray.TrunkingFNE);
                         if (templateIndex >= 0)
                         {
-                            string tgTargetName = PolySetArray.TrunkingFNESiteAlias[templateIndex];
-                            IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
+                            string targetName = PolySetArray.TrunkingFNESiteAlias[templateIndex];
+                            IRecSet tgtRecset = blRec.GetChild(targetName) as IRecSet;
                             descriptorList.Add(new BLRecordDescriptor() { Recset = tgtRecset, Index = cpLstEntry.Index });
                             found = true;
                             break;
@@ -118,8 +118,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                         int templateIndex = CPRecordResolverUtility.IndexOf(blRec.Parent.Name, PolySetArray.TrunkingPersonality);
                         if (templateIndex >= 0)
                         {
-                            string tgTargetName = PolySetArray.TrunkingPerPrefSite[templateIndex];
-                            IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
+                            string targetName = PolySetArray.TrunkingPerPrefSite[templateIndex];
+                            IRecSet tgtRecset = blRec.GetChild(targetName) as IRecSet;
                             descriptorList.Add(new BLRecordDescriptor() { Recset = tgtRecset, Index = cpLstEntry.Index });
                             found = true;
                             break;
@@ -177,7 +177,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                             IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
                             // The system value's string form is the key for the offset maps.
                             // Records that reference the same system must produce the same string.
-                            trkSystem = ((object)record["TrkPerGeneralSystem_A9237"].CPValue).ToString();
+                            trkSystem = record["TrkPerGeneralSystem_A9237"].CPValue.ToString();
                             descriptorList.Add(new BLRecordDescriptor() { Recset = tgtRecset, Index = cpLstEntry.Index });
                             found = true;
                             break;
@@ -296,11 +296,11 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
 
                     // Offsets for other trunking systems pass through unchanged. Only the system
                     // this record references advances.
-                    foreach (string name_2 in prevRecTrkSysTgStarts.Keys)
+                    foreach (string trkSysCPValue in prevRecTrkSysTgStarts.Keys)
                     {
-                        if (name_2 != currentRefTrkSysCPValue && !currentTrkSys_TgStartPos.ContainsKey(name_2))
+                        if (trkSysCPValue != currentRefTrkSysCPValue && !currentTrkSys_TgStartPos.ContainsKey(trkSysCPValue))
                         {
-                            currentTrkSys_TgStartPos.Add(name_2, prevRecTrkSysTgStarts[name_2]);
+                            currentTrkSys_TgStartPos.Add(trkSysCPValue, prevRecTrkSysTgStarts[trkSysCPValue]);
                         }
                     }
                 }
@@ -354,8 +354,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                         int templateIndex = CPRecordResolverUtility.IndexOf(blRec.Parent.Name, PolySetArray.TrunkingFNE);
                         if (templateIndex >= 0)
                         {
-                            string tgTargetName = PolySetArray.TrunkingFNEMsgAlias[templateIndex];
-                            IRecSet tgtRecset = blRec.GetChild(tgTargetName) as IRecSet;
+                            string targetName = PolySetArray.TrunkingFNEMsgAlias[templateIndex];
+                            IRecSet tgtRecset = blRec.GetChild(targetName) as IRecSet;
                             // This descriptor carries a path rather than a recset object.
                             descriptorList.Add(new BLRecordDescriptor() { RecsetPath = tgtRecset.FullName, Index = cpLstEntry.Index });
                             found = true;
@@ -429,7 +429,6 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             List<BLRecordDescriptor> descriptorList = new List<BLRecordDescriptor>();
 
             string blockName = CompileUtility.RemoveLastIndex(cpLstEntry.Parent.Name);
-            string cpField_refChanPer = string.Empty;
             bool foundArec = false;
             foreach (ICPRecord cpRecord in cpDoc["CNV_PER_CDA"])
             {
@@ -475,7 +474,6 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             List<BLRecordDescriptor> descriptorList = new List<BLRecordDescriptor>();
 
             string blockName = CompileUtility.RemoveLastIndex(subRecord.Name);
-            string cpField_refChanPer = string.Empty;
 
             // A zone record's index equals its position among the top-level Zones, and the entry
             // index is the channel position in that zone.
@@ -541,7 +539,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
             List<BLRecordDescriptor> descriptorList = new List<BLRecordDescriptor>();
 
             string blockName = CompileUtility.RemoveLastIndex(signallingEntry.Parent.Name);
-            int parentIndex = -1;
+            int parentIndex = CPRecordResolverUtility.NOT_FOUND;
             // Finds which master-list contact references this signalling record, matched by both
             // item type and id. Its index selects the Contact recset.
             foreach (ICPRecord cpRec in doc["UCL_CONTACT_MASTER_LIST Layout"])
@@ -557,14 +555,14 @@ namespace ASTRO.RadioFeatures.CompileLogic.Locators
                     }
                 }
 
-                if (parentIndex != -1)
+                if (parentIndex != CPRecordResolverUtility.NOT_FOUND)
                 {
                     break;
                 }
             }
 
             // A signalling record that no contact references cannot be placed, so it throws.
-            if (parentIndex == -1)
+            if (parentIndex == CPRecordResolverUtility.NOT_FOUND)
             {
                 throw new Exception("something wrong in PBA.");
             }
