@@ -46,7 +46,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
             // loops until the tail reappears or a link fails.
             do
             {
-                nextContact = GetNexContact(nextContact);
+                nextContact = GetNextContact(nextContact);
                 if (nextContact == null)
                 {
                     break;
@@ -102,7 +102,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups
             }
         }
 
-        private static ICPRecord GetNexContact(ICPRecord nextContact)
+        private static ICPRecord GetNextContact(ICPRecord nextContact)
         {
             return nextContact.Document[GetNextContactIshName(nextContact)];
         }

@@ -69,7 +69,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             O9DirectionalButtonsFixup(doc);
 
             //update the unpacked files.
-            UpdateUnpackedFiels(doc);
+            UpdateUnpackedFields(doc);
 
             //logic to initialize the Mobile Conventional Button List Shepherd MTF data file during compile
             MobileConventionalShepherdMTFInit(doc);
@@ -162,10 +162,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                             CHO9BottomFunctionButtonBCO_A36827_Lov.ID_BOTTOMPROGRAMMABLEBUTTON5.Key;
                         // The sixth entry is always the response selector. Positions 0 to 4 are
                         // bottom programmable buttons 1 to 5.
-                        IRecord resnoseSelectorRecord = bottomFunctionButtonList[5];
-                        (resnoseSelectorRecord.GetField("CHO9BottomFunctionButtonBCO_A36827") as IListField).Value =
+                        IRecord responseSelectorRecord = bottomFunctionButtonList[5];
+                        (responseSelectorRecord.GetField("CHO9BottomFunctionButtonBCO_A36827") as IListField).Value =
                             CHO9BottomFunctionButtonBCO_A36827_Lov.ID_RESPONSESELECTOR.Key;
-                        (resnoseSelectorRecord.GetField("CHO9BottomFunctionButtonFeature_A36826") as IListField).Value =
+                        (responseSelectorRecord.GetField("CHO9BottomFunctionButtonFeature_A36826") as IListField).Value =
                             CHO9BottomFunctionButtonFeature_A36826_Lov.ID_RESPONSESELECTOR.Key;
                     }
                 }
@@ -486,32 +486,32 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     }
                 }
 
-                IRecSet resposneSelectorList = recSe[0].GetChild("O9ResponseSelector") as IRecSet;
-                if (resposneSelectorList != null && resposneSelectorList.Count() < 4)
+                IRecSet responseSelectorList = recSe[0].GetChild("O9ResponseSelector") as IRecSet;
+                if (responseSelectorList != null && responseSelectorList.Count() < 4)
                 {
                     bool needInitialResponseSelectorList = false;
-                    while (resposneSelectorList.Count() < 4)
+                    while (responseSelectorList.Count() < 4)
                     {
-                        resposneSelectorList.AppendRecordsWiChildSet();
+                        responseSelectorList.AppendRecordsWiChildSet();
                         needInitialResponseSelectorList = true;
                     }
 
                     if (needInitialResponseSelectorList)
                     {
-                        IRecord rs1 = resposneSelectorList[0];
+                        IRecord rs1 = responseSelectorList[0];
                         (rs1.GetField("CHO9PursuitKnobMode_A36683") as IStrField).Value = RFResources.Mode_0;
                         // Only the first response selector mode gets a reference: the first
                         // ActionConsolidation record. This requires that set to be non-empty.
                         IRecSet actionSet = doc.Root.GetRecSetOfTopLevel("ActionConsolidation");
                         (rs1.GetField("CHO9PursuitKnobIndex_A36685") as IRefField).Value = actionSet[0].UUID;
 
-                        IRecord rs2 = resposneSelectorList[1];
+                        IRecord rs2 = responseSelectorList[1];
                         (rs2.GetField("CHO9PursuitKnobMode_A36683") as IStrField).Value = RFResources.Mode_1;
 
-                        IRecord rs3 = resposneSelectorList[2];
+                        IRecord rs3 = responseSelectorList[2];
                         (rs3.GetField("CHO9PursuitKnobMode_A36683") as IStrField).Value = RFResources.Mode_2;
 
-                        IRecord rs4 = resposneSelectorList[3];
+                        IRecord rs4 = responseSelectorList[3];
                         (rs4.GetField("CHO9PursuitKnobMode_A36683") as IStrField).Value = RFResources.Mode_3;
                     }
                 }
@@ -820,10 +820,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             (topupRecord.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField).Value =
                 RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778_Lov.ID_BRIGHTNESSUP.Key;
 
-            IRecord topDnRocord = recSetC[31];
-            (topDnRocord.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonBCO_A19777") as IListField).Value =
+            IRecord topDnRecord = recSetC[31];
+            (topDnRecord.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonBCO_A19777") as IListField).Value =
                 RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonBCO_A19777_Lov.ID_BACKLIGHTDOWN.Key;
-            (topDnRocord.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField).Value =
+            (topDnRecord.GetField("RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778") as IListField).Value =
                 RadErgoCfgSignalIndependentProductIndependentNonProgrammableButtonFeature_A19778_Lov.ID_BRIGHTNESSDOWN.Key;
 
             IRecord dayNightRecord = recSetC[32];
@@ -974,7 +974,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         /// Update unpacked files for the mobile control node.
         /// </summary>
         /// <param name="doc">Document</param>
-        private static void UpdateUnpackedFiels(IBLDocument doc)
+        private static void UpdateUnpackedFields(IBLDocument doc)
         {
             IRecord virtualRadioModelNode = doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel");
             if (UtilityMack.IsMobileOnly(virtualRadioModelNode))
@@ -1280,7 +1280,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                     // Only the first virtual button with a matching BCO is used for each key.
                     for (int i = 0; i < keypadRecSet.TotalNum; i++)
                     {
-                        IListField featureListFieldr =
+                        IListField featureListField =
                             keypadRecSet[i].GetField("RadErgCtrlKeypadGeneralKeypadButtonFeature_A41071") as IListField;
                         foreach (IRecord virtualButtonRecord in signalIndependenProductIndependentProgrammableButtonList)
                         {
@@ -1293,7 +1293,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                                 // Copies the virtual programmable button feature into the keypad
                                 // key with the same BCO via its CP value, since the two lists use
                                 // different choice maps.
-                                featureListFieldr.Value = featureListFieldr.ValueChoiceMap.FindStringValueByCPValue(virtualFeatureListField.ValueChoiceMap.
+                                featureListField.Value = featureListField.ValueChoiceMap.FindStringValueByCPValue(virtualFeatureListField.ValueChoiceMap.
                                                                                                                     FindCPValueByStringValue(virtualFeatureListField.Value));
                                 break;
                             }

@@ -88,8 +88,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             // This runs before UpdateAuxControlTable in the init sequence.
             if (BL.Utility.GlobalUtility.CompareVersion(cpVersion, "R05.00.00") < 0)
             {
-                IRecSet auxContorRecSet = tlRadioErgonomicsWideRecSet[0].GetRecSetFromSelf("AuxControlTable");
-                foreach (IRecord auxControlRecord in auxContorRecSet)
+                IRecSet auxControlRecSet = tlRadioErgonomicsWideRecSet[0].GetRecSetFromSelf("AuxControlTable");
+                foreach (IRecord auxControlRecord in auxControlRecSet)
                 {
                     auxControlRecord.GetField("RadErgoWideAuxControlAuxOnAlias_A37250").Reset(true);
                     auxControlRecord.GetField("RadErgoWideAuxControlAuxOffAlias_A37252").Reset(true);
@@ -100,10 +100,10 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
         
         private static void FixupLogicSwitch(IBLDocument doc)
         {
-            IRecord virtulModelOption = doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel");
+            IRecord virtualModelOption = doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel");
             // The logical switch is derived only for mobile models. It also needs at least one
             // MobileControl and one RadioErgonomicsWide record.
-            if (!UtilityMack.IsMobile(virtulModelOption))
+            if (!UtilityMack.IsMobile(virtualModelOption))
             {
                 return;
             }
@@ -190,8 +190,8 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
 
             if (ctrlHeadRecordSet != null)
             {
-                IRecord virtulModelOption = doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel");
-                if (UtilityMack.IsPortable(virtulModelOption))
+                IRecord virtualModelOption = doc.Root.GetRadioIdentityModelOptionRecord("VirtualRadioModel");
+                if (UtilityMack.IsPortable(virtualModelOption))
                 {
                     if (ctrlHeadAliasRecordset.TotalNum < 1)
                     {

@@ -237,15 +237,15 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 return;
             if (txPowerLevelsbyFrequencyRangeRecordSet != null && txPowerLevelsbyFrequencyRangeRecordSet.Count() < 6)
             {
-                // Rows that already existed are kept; only rows at index initializedRuwNumber or
+                // Rows that already existed are kept; only rows at index initializedRowNumber or
                 // above receive the defaults below. Example: with 4 existing rows, rows 4 and 5
                 // are filled and row 3 is left as it was.
-                int initializedRuwNumber =  txPowerLevelsbyFrequencyRangeRecordSet.Count();
-                if (initializedRuwNumber < 6)
-                    txPowerLevelsbyFrequencyRangeRecordSet.AppendRecordsWiChildSet(6 - initializedRuwNumber);
+                int initializedRowNumber =  txPowerLevelsbyFrequencyRangeRecordSet.Count();
+                if (initializedRowNumber < 6)
+                    txPowerLevelsbyFrequencyRangeRecordSet.AppendRecordsWiChildSet(6 - initializedRowNumber);
 
                 BL.Core.Interface.IRecord pLRecord4 = txPowerLevelsbyFrequencyRangeRecordSet[3];
-                if (pLRecord4 != null && initializedRuwNumber < 4)
+                if (pLRecord4 != null && initializedRowNumber < 4)
                 {
                     // The extended variant only moves the end of the range; start and power levels
                     // on this row keep their existing values.
@@ -267,7 +267,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 }
 
                 BL.Core.Interface.IRecord pLRecord5 = txPowerLevelsbyFrequencyRangeRecordSet[4];
-                if (pLRecord5 != null && initializedRuwNumber < 5)
+                if (pLRecord5 != null && initializedRowNumber < 5)
                 {
                     (pLRecord5.GetField(RadioWideConstants.RadWideTransmitPowerLevelsFrequencyRangeEndMHz_A20037_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(104000000, false);
                     (pLRecord5.GetField(RadioWideConstants.RadWideTransmitPowerLevelsFrequencyRangeStartMHz_A19994_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(90000000, false);
@@ -277,7 +277,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 }
 
                 BL.Core.Interface.IRecord pLRecord6 = txPowerLevelsbyFrequencyRangeRecordSet[5];
-                if (pLRecord6 != null && initializedRuwNumber < 6)
+                if (pLRecord6 != null && initializedRowNumber < 6)
                 {
                     (pLRecord6.GetField(RadioWideConstants.RadWideTransmitPowerLevelsFrequencyRangeEndMHz_A20037_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(188200000, false);
                     (pLRecord6.GetField(RadioWideConstants.RadWideTransmitPowerLevelsFrequencyRangeStartMHz_A19994_Id) as BL.Core.Interface.IDecimalField).Value = ASTRO.RadioFeatures.Constraints.Utility.ConstraintUtility.FrequencyConvert(179200000, false);
@@ -485,14 +485,14 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
             if (txPowerLevelsbyFrequencyRangeRecordSet != null 
                 && txPowerLevelsbyFrequencyRangeRecordSet.Count() < 18)    
             {
-                int initializedRuw = txPowerLevelsbyFrequencyRangeRecordSet.Count();
-                txPowerLevelsbyFrequencyRangeRecordSet.AppendRecordsWiChildSet(18 - initializedRuw);
+                int initializedRowNumber = txPowerLevelsbyFrequencyRangeRecordSet.Count();
+                txPowerLevelsbyFrequencyRangeRecordSet.AppendRecordsWiChildSet(18 - initializedRowNumber);
 
                 // Only rows 10 to 17 get defaults here; rows below 10 are appended without values,
-                // and rows that already existed (i < initializedRuw) are never overwritten.
+                // and rows that already existed (i < initializedRowNumber) are never overwritten.
                 for (int i = 10; i < 18; i++)
                 {
-                    if (i >= initializedRuw)
+                    if (i >= initializedRowNumber)
                     {
                         BL.Core.Interface.IRecord pLRecord = txPowerLevelsbyFrequencyRangeRecordSet[i];
                         if (pLRecord != null && record != null)

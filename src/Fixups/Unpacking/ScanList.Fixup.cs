@@ -62,14 +62,14 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                                     if (chandRefFld.Value != ScanLstScanListChannel_A7620_Lov.ID_UNASSIGNED.Key && chandRefFld.SelRecord != null)
                                     {
                                         IRecord chandRcd = chandRefFld.SelRecord;
-                                        IRefField pesrRefFld = (IRefField)chandRcd.GetField("ZnChanCfgChannelsPersonality_A8698");
+                                        IRefField persRefFld = (IRefField)chandRcd.GetField("ZnChanCfgChannelsPersonality_A8698");
                                         // Only ASTRO conventional personalities are followed; any
                                         // other personality type leaves the member unchanged.
-                                        if (pesrRefFld != null && pesrRefFld.CurReferSetType == "ASTROConvPersonality" && pesrRefFld.SelRecord != null)
+                                        if (persRefFld != null && persRefFld.CurReferSetType == "ASTROConvPersonality" && persRefFld.SelRecord != null)
                                         {
-                                            IRecord pesrRcd = pesrRefFld.SelRecord;
-                                            IListField rxSignTypFld = (IListField)pesrRcd.GetField("CnvPerRxOptionsRxVoiceSignalType_A9044");
-                                            IBoolField tgEnFld = (IBoolField)pesrRcd.GetField("CnvPerASTROTalkgroupOptionsTalkGroupEnable_A9272");
+                                            IRecord persRcd = persRefFld.SelRecord;
+                                            IListField rxSignTypFld = (IListField)persRcd.GetField("CnvPerRxOptionsRxVoiceSignalType_A9044");
+                                            IBoolField tgEnFld = (IBoolField)persRcd.GetField("CnvPerASTROTalkgroupOptionsTalkGroupEnable_A9272");
                                             // The talkgroup check applies only when the receive
                                             // signal type is not the non-ASTRO option and
                                             // talkgroups are turned on.
