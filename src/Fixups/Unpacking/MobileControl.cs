@@ -1267,7 +1267,7 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 #endregion
             }
 
-            #region Fixup Vritual buttons CP
+            #region Fixup Virtual buttons CP
 
             IRecSet recSet = doc.Root.GetRecSetOfTopLevel("MobileControl");
             if (recSet != null && recSet.TotalNum > 0)
@@ -1275,14 +1275,14 @@ namespace ASTRO.RadioFeatures.CompileLogic.Fixups.Unpacking
                 IRecSet keypadRecSet = recSet[0].GetChild("MobileKeypadButton") as IRecSet;
                 if (keypadRecSet != null && keypadRecSet.TotalNum != 0)
                 {
-                    IRecSet signalIndependenProductIndependentProgrammableButtonList =
+                    IRecSet signalIndependentProductIndependentProgrammableButtonList =
                         recSet[0].GetChild("MobileSignalIndependentProductIndependentProgrammableButtonList") as IRecSet;
                     // Only the first virtual button with a matching BCO is used for each key.
                     for (int i = 0; i < keypadRecSet.TotalNum; i++)
                     {
                         IListField featureListField =
                             keypadRecSet[i].GetField("RadErgCtrlKeypadGeneralKeypadButtonFeature_A41071") as IListField;
-                        foreach (IRecord virtualButtonRecord in signalIndependenProductIndependentProgrammableButtonList)
+                        foreach (IRecord virtualButtonRecord in signalIndependentProductIndependentProgrammableButtonList)
                         {
                             if ((keypadRecSet[i].GetField("RadErgCtrlKeypadGeneralKeypadBCO_A41070") as IListField).Value ==
                                 (virtualButtonRecord.GetField("RadErgoCfgSignalIndependentProductIndependentProgrammableButtonBCO_A19757") as IListField).Value)
